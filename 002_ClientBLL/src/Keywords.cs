@@ -123,12 +123,52 @@ namespace ClientBLL
         }
 
         /// <summary>
+        /// 按关键词状态（和案例查询的搜索文字）取关键词，直接返回回复；出错时抛出
+        /// </summary>
+        public DataType.get_keywords.Get GetKeywords(string Url, string SearchEngine, UserInfo userinfo, Common.GetKeywordsType actionType, Common.KeywordsType keywordsType, string search = "")
+        {
+            var send = new DataType.get_keywords.Send()
+            {
+                ClientNo = Common.GetInfo.GetMcInfo(),
+                Url = Common.RequestPlus.GetRootUrl(Url),
+                SearchEngine = SearchEngine,
+                Version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(),
+                ClientType = Config.Instance.ClientType,
+                Password = userinfo.Password,
+                UserName = userinfo.Username,
+                ActionType = (int)actionType,
+                KeywordsType = (int)keywordsType,
+                Search = search
+            };
+            Common.HttpClient httpClient = new Common.HttpClient(Config.Instance.InterFace);
+            httpClient.PostingData.Add("action", "get_keywords");
+            httpClient.PostingData.Add("data", Newtonsoft.Json.JsonConvert.SerializeObject(send, Newtonsoft.Json.Formatting.Indented));
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<DataType.get_keywords.Get>(httpClient.GetString());
+        }
+
+        /// <summary>
+        /// 优化、续期、停止或删除关键词，返回服务的回复
+        /// </summary>
+        public DataType.send_updatekeywords.Get UpdateKeywordsStatus(UserInfo userInfo, List<DataType.send_updatekeywords.Model> list, Common.UpdateKeywordsAction Action, int Days, int Rate)
+        {
+            return new Keywords(userInfo, list, Action, Days, Rate).GetResult();
+        }
+
+        /// <summary>
+        /// 上传关键词的新排名，返回服务的回复
+        /// </summary>
+        public Get UpdateKeywordsRank(UserInfo userInfo, List<DataType.send_keywords.Model> list, string Url, string SearchEngine)
+        {
+            return new Keywords(userInfo, list, Url, SearchEngine)._get;
+        }
+
+        /// <summary>
         /// Sends a keyword list with Days and Rate as send_keywords. No exception is caught, so
         /// network or parse errors propagate out of the constructor. The reply lands in _get for
         /// CanAdd and Error.
         /// </summary>
         public Keywords(UserInfo userInfo,
-            List<Model> list,
+            List<DataType.send_keywords.Model> list,
             int Days,
             string Url,
             string SearchEngine,

@@ -209,6 +209,14 @@ namespace ClientBLL
         }
 
         /// <summary>
+        /// 带搜索引擎的排名：搜狗的结果节点是h3，取它下面的链接
+        /// </summary>
+        public static KeywordRankInfo GetRanking(string html, string url, string xPath, string regIncludeNum, Common.Engine engine, Common.KeywordType KeyType, string PageTitle)
+        {
+            return GetRanking(html, url, engine == Common.Engine.sogou ? xPath + "/a" : xPath, regIncludeNum, KeyType, PageTitle);
+        }
+
+        /// <summary>
         /// 获取收录数
         /// </summary>
         internal static int GetResultNum(string html, string regexString)
@@ -229,6 +237,10 @@ namespace ClientBLL
     }
 
 
+}
+
+namespace Model.Client
+{
     /// <summary>
     /// Plain result holder filled by UrlHelper.GetRanking. Rank 0 means no matching link was found.
     /// </summary>
