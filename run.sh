@@ -12,6 +12,13 @@ install() {
         DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel xvfb xauth locales mariadb-server gcc >/dev/null
     fi
     locale -a | grep -qi '^zh_CN.gbk$' || localedef -i zh_CN -f GBK zh_CN.GBK
+    # MariaDB: start it, then (re)create the database and user of 003_BLL/db/db.config and load the schema
+    mariadb-admin ping >/dev/null 2>&1 || service mariadb start >/dev/null
+    local cfg; cfg=$(grep -m1 '^[^#]' 003_BLL/db/db.config)
+    local db=$(sed 's/.*Database=\([^;]*\).*/\1/' <<<"$cfg") user=$(sed 's/.*User ID=\([^;]*\).*/\1/' <<<"$cfg") pass=$(sed 's/.*Password=\([^;]*\).*/\1/' <<<"$cfg")
+    mariadb -e "DROP DATABASE IF EXISTS \`$db\`; CREATE DATABASE \`$db\` CHARACTER SET utf8mb4;
+        CREATE OR REPLACE USER '$user'@'127.0.0.1' IDENTIFIED BY '$pass'; GRANT ALL ON \`$db\`.* TO '$user'@'127.0.0.1';"
+    mariadb "$db" < 003_BLL/db/schema.sql
 }
 
 build() {
@@ -22,7 +29,7 @@ case "${1:-test}" in
     test)
         install
         build
-        dotnet test SeoClient.slnx --no-build -v q -nologo 2>&1 | tee /tmp/seo-test.log
+        xvfb-run -a dotnet test SeoClient.slnx --no-build -v q -nologo 2>&1 | tee /tmp/seo-test.log
         ;;
     start)
         install

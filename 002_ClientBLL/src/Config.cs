@@ -34,5 +34,26 @@ namespace ClientBLL
         {
             get { return Get("ClientType"); }
         }
+
+        /// <summary>
+        /// 百度的地址
+        /// </summary>
+        public string BaiduUrl
+        {
+            get { return Get("BaiduUrl"); }
+        }
+
+        /// <summary>
+        /// 钓鱼网站检测和网站安全检测的地址
+        /// </summary>
+        public string PhishUrl
+        {
+            get { return Get("PhishUrl"); }
+        }
+
+        public string SafeUrl
+        {
+            get { return Get("SafeUrl"); }
+        }
     }
 }

@@ -13,11 +13,8 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
 using Common;
-using BLL.Client.DataType.send_login;
-using BLL.Client.DataType;
-using BLL.Client.DataType.send_system_list;
-using BLL.Client.DataType.rec_search_list;
-using BLL.Client.DataType.rec_client_config;
+using DataType.send_login;
+using DataType;
 using DevExpress.Utils;
 using System.Reflection;
 
