@@ -14,10 +14,24 @@ namespace BaseControl
     /// </summary>
     public class ControlBase : UserControl
     {
+        /// <summary>
+        /// 在控件的线程上执行
+        /// </summary>
+        protected void InvokeVoid(Action action)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(action);
+            }
+            else
+            {
+                action();
+            }
+        }
     }
 }
 
-namespace BLL.Client
+namespace BLL.Tools
 {
     /// <summary>
     /// 弹出窗口的基类
@@ -25,7 +39,10 @@ namespace BLL.Client
     public class BaseForm : Form
     {
     }
+}
 
+namespace BLL.Client
+{
     /// <summary>
     /// 窗体上的加载提示。每个窗体一个，任何线程都可调用；HideLoading可用另一个实例去掉。
     /// </summary>

@@ -103,20 +103,6 @@ namespace BLL.Client
     }
 
     /// <summary>
-    /// 首页右侧：网站和绑定状态
-    /// </summary>
-    public class ucSitesManage : BaseClientControl
-    {
-        public ucSitesManage(BaseConfigInfo baseConfig)
-        {
-            BaseConfig = baseConfig;
-            ListBox list = new ListBox { Dock = DockStyle.Fill, Name = "lbSites" };
-            list.Items.AddRange(baseConfig.UrlList.Select(u => string.Format("{0}  {1}  {2}", u.Url, u.UrlName, u.IsBind ? "已验证" : "未验证")).ToArray());
-            Controls.Add(list);
-        }
-    }
-
-    /// <summary>
     /// 用户资料
     /// </summary>
     public class ucUserData : BaseClientControl
@@ -190,6 +176,25 @@ namespace BLL.Client
                 Name = "lbError",
                 Text = "优化服务没有运行：\r\n1.请确认安装目录下的youhua程序没有被安全软件拦截或删除\r\n2.请重新启动本软件，软件会自动唤醒优化服务\r\n3.如还不能解决，请联系客服"
             });
+        }
+    }
+}
+
+namespace Common.Tools
+{
+    using BLL.Client;
+
+    /// <summary>
+    /// 首页右侧：网站和绑定状态
+    /// </summary>
+    public class ucSitesManage : BaseClientControl
+    {
+        public ucSitesManage(BaseConfigInfo baseConfig)
+        {
+            BaseConfig = baseConfig;
+            ListBox list = new ListBox { Dock = DockStyle.Fill, Name = "lbSites" };
+            list.Items.AddRange(baseConfig.UrlList.Select(u => string.Format("{0}  {1}  {2}", u.Url, u.UrlName, u.IsBind ? "已验证" : "未验证")).ToArray());
+            Controls.Add(list);
         }
     }
 }
