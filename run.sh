@@ -4,7 +4,7 @@
 #   ./run.sh start USER PASS    installs, builds and starts the client (see README)
 set -euo pipefail
 cd "$(dirname "$0")"
-export LANG=zh_CN.GBK LC_ALL=zh_CN.GBK MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+export LANG=zh_CN.GBK LC_ALL=zh_CN.GBK MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 DOTNET_CLI_UI_LANGUAGE=en VSLANG=1033
 
 install() {
     if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v mariadbd >/dev/null; then
