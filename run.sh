@@ -25,14 +25,31 @@ build() {
     dotnet build SeoClient.slnx -v q -nologo
 }
 
+# The stand-in for the servers the client reaches (stubs/WebStub), used as HTTP proxy on 127.0.0.1:18080;
+# stopped when this script ends.
+webstub() {
+    mono stubs/WebStub/bin/WebStub/Debug/net48/WebStub.exe 18080 > /tmp/webstub.log 2>&1 &
+    local pid=$!
+    trap "kill $pid 2>/dev/null" EXIT
+    for _ in $(seq 100); do
+        (exec 3<>/dev/tcp/127.0.0.1/18080) 2>/dev/null && return
+        kill -0 $pid 2>/dev/null || break
+        sleep 0.2
+    done
+    echo "WebStub did not start, see /tmp/webstub.log" >&2
+    exit 1
+}
+
 case "${1:-test}" in
     test)
         install
         build
+        webstub
         xvfb-run -a dotnet test SeoClient.slnx --no-build -v q -nologo 2>&1 | tee /tmp/seo-test.log
         ;;
     start)
         install
         build
+        webstub
         ;;
 esac
