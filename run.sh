@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # One command for the whole project:
 #   ./run.sh test               installs what is needed, builds everything and runs all tests
-#   ./run.sh start USER PASS    installs, builds and starts the client (see README)
+#   ./run.sh start [USER PASS]  installs, builds and starts the client (see README)
 set -euo pipefail
 cd "$(dirname "$0")"
 export LANG=zh_CN.GBK LC_ALL=zh_CN.GBK MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 DOTNET_CLI_UI_LANGUAGE=en VSLANG=1033
@@ -51,5 +51,7 @@ case "${1:-test}" in
         install
         build
         webstub
+        client=003_BLL/Start/bin/Start/Debug/net48/SeoClient.exe
+        if [ -n "${DISPLAY:-}" ]; then mono "$client" "${2:-demo}" "${3:-demo123}"; else xvfb-run -a mono "$client" "${2:-demo}" "${3:-demo123}"; fi
         ;;
 esac
