@@ -193,7 +193,6 @@ namespace Common
                 {
                     _activeThreadCount++;
                 }
-                this.mainThread.Start();
             }
 
             // Cancel and Wait read this list, so Start must have run before either is called.
@@ -208,6 +207,8 @@ namespace Common
                 }
                 threads[i].Start();
             }
+            // Started runs once every worker is counted, so the count cannot reach zero early.
+            if (Started != null) this.mainThread.Start();
         }
 
         /// <summary>
@@ -215,14 +216,15 @@ namespace Common
         /// </summary>
         public void Cancel()
         {
-            foreach (Thread th in threads)
-            {
-                th.Abort();
-            }
-
             lock (queue)
             {
                 this.queue.Clear();
+            }
+
+            foreach (Thread th in threads)
+            {
+                // A worker that cancels is not aborted: aborting itself would end Cancel here.
+                if (th != Thread.CurrentThread) th.Abort();
             }
         }
 
@@ -291,8 +293,8 @@ namespace Common
 
                         if (CancelOnError)
                         {
-                            // Cancel aborts every worker, this one included, and empties the
-                            // queue.
+                            // Cancel empties the queue and aborts every other worker; this one
+                            // leaves by the break.
                             Cancel();
                             break;
                         }
@@ -313,14 +315,15 @@ namespace Common
             }
             finally
             {
+                bool last;
                 lock (queue)
                 {
-                    _activeThreadCount--;
+                    last = --_activeThreadCount <= 0;
                 }
 
                 // Stoped is raised on whichever thread finishes last, never on the thread that
                 // called Start. Windows Forms handlers must marshal back to the UI thread.
-                if (IsStoped && Stoped != null)
+                if (last && Stoped != null)
                 {
                     Stoped(this);
                 }
@@ -342,17 +345,22 @@ namespace Common
             {
                 Logs.Error(new Exception(Thread.CurrentThread.Name + " aborted.", ex));
                 // If the handler fails before SetAllDataEnqueued, the workers would poll forever,
-                // so they are cancelled here.
-                Cancel();
+                // so the queue is emptied and closed here and they end by themselves.
+                lock (queue)
+                {
+                    this.queue.Clear();
+                }
+                this.isAllDataEnqueued = true;
             }
             finally
             {
+                bool last;
                 lock (queue)
                 {
-                    _activeThreadCount--;
+                    last = --_activeThreadCount <= 0;
                 }
 
-                if (IsStoped && Stoped != null)
+                if (last && Stoped != null)
                 {
                     Stoped(this);
                 }

@@ -168,7 +168,7 @@ namespace Common
             }
             else
             {
-                if (index >= array.Length)
+                if (index < 0 || index >= array.Length)
                 {
                     result = "";
                 }
@@ -374,6 +374,7 @@ namespace Common
                                     return temparyip[i];    //找到不是内网的地址  
                                 }
                             }
+                            Result = null;        //全是内网地址，取IP
                         }
                         else if (IsIPAddress(Result)) //代理即是IP格式  
                             return Result;
