@@ -18,7 +18,7 @@ install() {
     local db=$(sed 's/.*Database=\([^;]*\).*/\1/' <<<"$cfg") user=$(sed 's/.*User ID=\([^;]*\).*/\1/' <<<"$cfg") pass=$(sed 's/.*Password=\([^;]*\).*/\1/' <<<"$cfg")
     mariadb -e "DROP DATABASE IF EXISTS \`$db\`; CREATE DATABASE \`$db\` CHARACTER SET utf8mb4;
         CREATE OR REPLACE USER '$user'@'127.0.0.1' IDENTIFIED BY '$pass'; GRANT ALL ON \`$db\`.* TO '$user'@'127.0.0.1';"
-    mariadb "$db" < 003_BLL/db/schema.sql
+    mariadb --default-character-set=utf8mb4 "$db" < 003_BLL/db/schema.sql
 }
 
 build() {

@@ -5,7 +5,7 @@ using Model.Client;
 
 namespace BLL.Client
 {
-    static class Program
+    public static class Program
     {
         /// <summary>
         /// 用命令行的用户名和密码登录，成功后打开主窗口

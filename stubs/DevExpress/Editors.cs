@@ -134,17 +134,24 @@ namespace DevExpress.XtraEditors
 {
     public static class XtraMessageBox
     {
-        public static DialogResult Show(string text) { return MessageBox.Show(text); }
-        public static DialogResult Show(string text, string caption) { return MessageBox.Show(text, caption); }
+        public static DialogResult Show(string text) { return OnUi(() => MessageBox.Show(text)); }
+        public static DialogResult Show(string text, string caption) { return OnUi(() => MessageBox.Show(text, caption)); }
 
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons)
         {
-            return MessageBox.Show(text, caption, buttons);
+            return OnUi(() => MessageBox.Show(text, caption, buttons));
         }
 
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
-            return MessageBox.Show(text, caption, buttons, icon);
+            return OnUi(() => MessageBox.Show(text, caption, buttons, icon));
+        }
+
+        /// <summary>Called from a worker thread, the box is shown on the UI thread and its answer awaited.</summary>
+        static DialogResult OnUi(Func<DialogResult> show)
+        {
+            Form main = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            return main != null && main.InvokeRequired ? (DialogResult)main.Invoke(show) : show();
         }
     }
 

@@ -74,14 +74,26 @@ namespace BLL.Client
     {
         private readonly DevExpress.XtraTab.XtraTabControl _tabs = new DevExpress.XtraTab.XtraTabControl { Dock = DockStyle.Fill, Name = "xtcSites" };
         private readonly ucSitesList _list;
+        private readonly ucSitesAdd _add;
 
         public ucSites(BaseConfigInfo baseConfig)
         {
             BaseConfig = baseConfig;
             _list = new ucSitesList(baseConfig, UrlView.All) { Dock = DockStyle.Fill };
+            _add = new ucSitesAdd(baseConfig) { Dock = DockStyle.Fill, Name = "ucSitesAdd" };
             AddPage("网站列表", _list);
-            AddPage("添加网站", new ucSitesAdd(baseConfig) { Dock = DockStyle.Fill, Name = "ucSitesAdd" });
+            AddPage("添加网站", _add);
             Controls.Add(_tabs);
+            // 选中未验证的网站时，到添加网站的第二步下载验证文件并验证
+            _list.OnUrlSelected += (s, e) =>
+            {
+                UrlInfo url = BaseConfig.UrlList.Find(u => u.Url == e.Url);
+                if (url != null && !url.IsBind)
+                {
+                    _add.SetVisiblePanel(false, url.Url, url.ID.ToString());
+                    SelectTabIndex(1);
+                }
+            };
         }
 
         private void AddPage(string text, Control control)

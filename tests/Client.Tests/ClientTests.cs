@@ -1,0 +1,312 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using BLL.Client;
+using Common;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTab;
+using Model.Client;
+using Xunit;
+using static Client.Tests.Ui;
+using Keyword = DataType.get_keywords.Model;
+using Update = DataType.send_updatekeywords.Model;
+
+namespace Client.Tests
+{
+    /// <summary>The client and its panels in the real main window, against the web stand-in, as the seeded user demo.</summary>
+    public class ClientTests : IDisposable
+    {
+        private MainForm _form;
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "client-tests-" + Guid.NewGuid().ToString("N"));
+
+        public ClientTests()
+        {
+            Directory.CreateDirectory(_dir);
+            lock (Ui.Shown) Ui.Shown.Clear();
+            Ui.SaveDir = _dir;
+        }
+
+        public void Dispose()
+        {
+            if (_form != null)
+            {
+                // after the home panel's start-up check (which starts the youhua stand-in); then end that child
+                WaitFor(() => Find<Control>(_form, "lb_serviceStatus").Text != "检测中...", "the youhua check");
+                Run(() => _form.Close());
+            }
+            Directory.Delete(_dir, true);
+            int self = Process.GetCurrentProcess().Id;
+            foreach (Process p in Process.GetProcessesByName("youhua"))
+            {
+                string stat = File.ReadAllText("/proc/" + p.Id + "/stat");
+                if (stat.Substring(stat.LastIndexOf(')') + 1).Split(' ')[2] == self.ToString()) p.Kill();
+            }
+        }
+
+        private MainForm Open()
+        {
+            return _form = Run(() =>
+            {
+                MainForm form = new MainForm(Program.Login("demo", "demo123"));
+                form.Show();
+                return form;
+            });
+        }
+
+        private static BaseConfigInfo Fresh() { return new BLL.User().Login("demo", "demo123", Guid.Empty).BaseConfig; }
+
+        private static string Text(Control root, string name) { return Run(() => Find<Control>(root, name).Text); }
+
+        private static void Click(Control root, string name) { Run(() => Find<Button>(root, name).PerformClick()); }
+
+        /// <summary>Picks an entry in the drop-down list of a DevExpress editor.</summary>
+        private static void Choose(Control root, string name, object item)
+        {
+            ComboBox box = (ComboBox)Find<Control>(root, name).Controls[0];
+            box.SelectedIndex = item is int ? (int)item : box.Items.IndexOf(item);
+        }
+
+        /// <summary>The stand-in's Baidu keywords of www.example-shop.com.</summary>
+        private static List<Keyword> KeywordsOf(UserInfo user)
+        {
+            return new ClientBLL.Keywords().GetKeywords("www.example-shop.com", "百度", user, GetKeywordsType.GetKeywords, KeywordsType.全部状态).ModelList;
+        }
+
+        [Fact]
+        public void J29_Login_OpensTheMainWindowWithThePanels_OrShowsTheError()
+        {
+            BaseConfigInfo config = Run(() => Program.Login("demo", "demo123"));
+            Assert.Equal("demo", config.UserInfo.Username);
+            Assert.NotEmpty(config.UrlList);
+            MainForm form = Open();
+            Run(() =>
+            {
+                XtraTabControl tabs = Find<XtraTabControl>(form, "xtcMain");
+                Assert.Equal(new[] { "首页", "网站管理", "关键词管理" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
+                Assert.Same(tabs.TabPages[0].Controls[0], form.FindControl(typeof(ucIndex), "ucindex"));
+                Assert.IsType<ucSites>(tabs.TabPages[1].Controls[0]);
+                Assert.IsType<ucKeywordsManage>(tabs.TabPages[2].Controls[0]);
+            });
+
+            Assert.Null(Run(() => Program.Login("demo", "wrong")));
+            WaitShown("用户名或密码错误");
+        }
+
+        [Fact]
+        public void J25_HomePanel()
+        {
+            MainForm form = Open();
+            ucIndex index = Run(() => Find<ucIndex>(form, "ucindex"));
+            BaseConfigInfo config = index.BaseConfig;
+            Assert.Contains("demo", Text(index, "lbUserName"));
+            Assert.Equal("剩余积分：" + config.UserInfo.Score + " 点", Text(index, "lbScore"));
+            Assert.Equal("账户余额：" + config.UserInfo.Money + " 元", Text(index, "lbMoney"));
+
+            // one button per tool; a click reaches the main window through ClickTool
+            List<SimpleButton> tools = Run(() => Find<FlowLayoutPanel>(index, "flpTools").Controls.OfType<SimpleButton>().ToList());
+            Assert.Equal(config.HomeTools.Select(t => t.Name), tools.Select(b => b.Text));
+            Run(() => tools[1].PerformClick());
+            WaitShown("工具", tools[1].Text);
+
+            // the start-up notice poll (alerts, unread count) and youhua check
+            WaitShown("您有新的消息", "积分赠送");
+            WaitFor(() => Regex.IsMatch(Find<Control>(index, "btn_Message").Text, @"^通知\(\d+\)$"), "unread count");
+            WaitFor(() => Find<Control>(index, "lb_serviceStatus").Text == "优化正常", "youhua running");
+
+            // points spent elsewhere (a renewal): 刷新 shows the service's score
+            Keyword keyword = KeywordsOf(config.UserInfo)[0];
+            DataType.send_updatekeywords.Get renewed = new ClientBLL.Keywords().UpdateKeywordsStatus(config.UserInfo,
+                new List<Update> { new Update { KeywordID = keyword.KeywordID, KeyRank = keyword.CurrentRanking } }, UpdateKeywordsAction.续期, 1, 1);
+            Assert.False(renewed.IsError, renewed.Error);
+            int score = Fresh().UserInfo.Score;
+            Assert.NotEqual(config.UserInfo.Score, score);
+            Click(index, "btn_ReLogin");
+            WaitFor(() => Find<Control>(index, "lbScore").Text == "剩余积分：" + score + " 点", "refreshed score");
+        }
+
+        private static void Fill(ucSitesAdd add, string url, string name)
+        {
+            Run(() =>
+            {
+                Find<TextEdit>(add, "tbxUrl").Text = url;
+                Find<TextEdit>(add, "tbxUrlName").Text = name;
+                foreach (string lookup in new[] { "luBigType", "luSmallType", "luSiteType", "luPrivince", "luCity" }) Choose(add, lookup, 0);
+            });
+        }
+
+        /// <summary>Shows the add-site wizard: true on step 1, false on step 2.</summary>
+        private static bool OnStep1(MainForm form, ucSitesAdd add)
+        {
+            return Run(() =>
+            {
+                form.OnlyShowPannel(ClientPannelName.网站管理, 1);
+                bool step1 = Find<Control>(add, "pcStep1").Visible;
+                Assert.NotEqual(step1, Find<Control>(add, "pcStep2").Visible);
+                return step1;
+            });
+        }
+
+        [Fact]
+        public void J26_AddSite_TipsAndReachability()
+        {
+            MainForm form = Open();
+            Run(() => form.OnlyShowPannel(ClientPannelName.网站管理, 1));
+            ucSitesAdd add = Run(() => Find<ucSitesAdd>(form));
+            Click(add, "btnNext");
+            WaitShown("提示", "请输入网址");
+
+            Fill(add, "www.no-such-site.example", "无此网站");
+            Click(add, "btnNext");
+            WaitShown("http://www.no-such-site.example", "请确认输入的网址正确");
+            WaitFor(() => Find<Control>(add, "btnNext").Enabled, "next enabled again");
+            Assert.True(OnStep1(form, add));
+            Assert.DoesNotContain(Fresh().UrlList, u => u.Url == "www.no-such-site.example");
+        }
+
+        [Fact]
+        public void J26_AddSite_Step2_Back_Skip_Bind()
+        {
+            MainForm form = Open();
+            ucSites sites = Run(() => Find<ucSites>(form));
+            string url = new[] { "www.risky-game.com", "www.phish-bank.com" }.First(u => sites.BaseConfig.UrlList.All(s => s.Url != u));
+            Run(() => form.OnlyShowPannel(ClientPannelName.网站管理, 1));
+            ucSitesAdd add = Run(() => Find<ucSitesAdd>(form));
+            Fill(add, url, "测试网站");
+            Click(add, "btnNext");
+            // added: the re-login lists it, the main window is back on the home page
+            ListBox list = Run(() => Find<ListBox>(sites, "lbSites"));
+            WaitFor(() => list.Items.Contains(url) && Find<XtraTabControl>(form, "xtcMain").SelectedIndex == 0, "the new site listed");
+            Action pick = () => Run(() =>
+            {
+                form.OnlyShowPannel(ClientPannelName.网站管理, 0);
+                list.SelectedIndex = -1;
+                list.SelectedItem = url;
+            });
+
+            // picking the unverified site opens step 2; back gives an empty step 1
+            pick();
+            Assert.False(OnStep1(form, add));
+            Assert.Equal(url, Text(add, "lbSite"));
+            Click(add, "sbPrev");
+            Assert.True(OnStep1(form, add));
+            Assert.Equal("", Text(add, "tbxUrl"));
+
+            // skip: back to the site list
+            pick();
+            Click(add, "btn_jump");
+            Assert.Equal(0, Run(() => Find<XtraTabControl>(sites, "xtcSites").SelectedIndex));
+            Assert.True(OnStep1(form, add));
+            Assert.False(Fresh().UrlList.Single(u => u.Url == url).IsBind);
+
+            // save the verification file, put it on the site, verify: bound
+            pick();
+            LinkLabel link = Run(() => Find<LinkLabel>(add, "linkLabel4"));
+            Run(() => typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) }));
+            WaitShown("文件已经保存");
+            string file = Directory.GetFiles(_dir).Single();
+            new WebClient().UploadData("http://" + url + "/" + Path.GetFileName(file), "PUT", File.ReadAllBytes(file));
+            Click(add, "sbDone");
+            WaitFor(() => Find<XtraTabControl>(form, "xtcMain").SelectedIndex == 0, "back on the home page");
+            Assert.True(OnStep1(form, add));
+            Assert.True(Fresh().UrlList.Single(u => u.Url == url).IsBind);
+        }
+
+        private static List<Keyword> Rows(ucKeywordsManage manager)
+        {
+            GridView view = (GridView)Find<GridControl>(manager).MainView;
+            return Enumerable.Range(0, view.DataRowCount).Select(i => (Keyword)view.GetRow(i)).ToList();
+        }
+
+        /// <summary>Ticks a keyword's check box in the grid, as a click on it does.</summary>
+        private static void Tick(ucKeywordsManage manager, Guid keywordId)
+        {
+            Run(() => Find<GridControl>(manager).Rows[Rows(manager).FindIndex(k => k.KeywordID == keywordId)].Cells["IsSelected"].Value = true);
+        }
+
+
+        [Fact]
+        public void J27_KeywordManager()
+        {
+            MainForm form = Open();
+            Run(() => form.OnlyShowPannel(ClientPannelName.关键词管理, 0));
+            ucKeywordsManage manager = Run(() => Find<ucKeywordsManage>(form));
+            BaseConfigInfo config = manager.BaseConfig;
+            List<Keyword> standIn = KeywordsOf(config.UserInfo);
+            Keyword target = standIn.First(k => k.KeywordType == KeywordsType.正在优化);
+            int optimising = standIn.Count(k => k.KeywordType == KeywordsType.正在优化);
+
+            // picking the site loads its Baidu keywords
+            Run(() => Find<ListBox>(manager, "lbSites").SelectedItem = "www.example-shop.com");
+            WaitFor(() => Rows(manager).Select(k => k.KeywordID).OrderBy(i => i).SequenceEqual(standIn.Select(k => k.KeywordID).OrderBy(i => i)), "the site's keywords");
+
+            // status filter; check-all and the points (per day x keywords x days x rate)
+            Run(() => Choose(manager, "cbxKeywordType", "正在优化"));
+            WaitFor(() => Rows(manager).Count == optimising && Rows(manager).All(k => k.KeywordType == KeywordsType.正在优化), "正在优化 rows");
+            Run(() => Find<CheckEdit>(manager, "cbCheckAll").Checked = true);
+            Assert.Equal("所需积分：" + config.ScoreUsedPerDay * optimising, Text(manager, "lbScores"));
+            Run(() => Find<CheckEdit>(manager, "cbCheckAll").Checked = false);
+            Tick(manager, target.KeywordID);
+            Assert.Equal("所需积分：" + config.ScoreUsedPerDay, Text(manager, "lbScores"));
+
+            // 停止 the ticked keyword: stopped on the stand-in, gone from the reloaded grid
+            Click(manager, "btnStop");
+            WaitShown("您确定要提交 停止 操作吗");
+            WaitFor(() => Rows(manager).Count == optimising - 1, "reloaded after 停止");
+            Assert.Equal(KeywordsType.停止优化, KeywordsOf(config.UserInfo).Single(k => k.KeywordID == target.KeywordID).KeywordType);
+
+            // 优化 it again (rank re-checked first)
+            Run(() => Choose(manager, "cbxKeywordType", "停止优化"));
+            WaitFor(() => Rows(manager).Any(k => k.KeywordID == target.KeywordID) && Rows(manager).All(k => k.KeywordType == KeywordsType.停止优化), "停止优化 rows");
+            Tick(manager, target.KeywordID);
+            Click(manager, "btnTask");
+            WaitShown("您确定要提交 优化 操作吗");
+            WaitFor(() => Rows(manager).All(k => k.KeywordID != target.KeywordID), "reloaded after 优化");
+            Assert.Equal(KeywordsType.正在优化, KeywordsOf(config.UserInfo).Single(k => k.KeywordID == target.KeywordID).KeywordType);
+
+            // export the ticked row
+            Run(() => Choose(manager, "cbxKeywordType", "全部状态"));
+            WaitFor(() => Rows(manager).Count == standIn.Count, "all rows");
+            Tick(manager, target.KeywordID);
+            Click(manager, "Button2");
+            WaitShown("导出成功");
+            string[] lines = File.ReadAllLines(Directory.GetFiles(_dir).Single(), Encoding.GetEncoding("gb2312"));
+            Assert.Equal(2, lines.Length);
+            Assert.Contains(target.Keyword, lines[1].Split('\t'));
+        }
+
+        [Fact]
+        public void J28_ReLogin_RefreshesScoreMoneyAndSites()
+        {
+            MainForm form = Open();
+            ucSites sites = Run(() => Find<ucSites>(form));
+            ucIndex index = Run(() => Find<ucIndex>(form, "ucindex"));
+            BaseConfigInfo config = sites.BaseConfig;
+            Run(() =>
+            {
+                config.UserInfo.Score = -1;
+                config.UserInfo.Money = -1;
+                config.UrlList.Clear();
+                sites.Sort();
+                index.SetScore();
+            });
+            Assert.Equal("剩余积分：-1 点", Text(index, "lbScore"));
+
+            Run(() => sites.ReLogin());
+            BaseConfigInfo fresh = Fresh();
+            ListBox list = Run(() => Find<ListBox>(sites, "lbSites"));
+            WaitFor(() => list.Items.Count == fresh.UrlList.Count && Find<Control>(index, "lbScore").Text == "剩余积分：" + fresh.UserInfo.Score + " 点", "refreshed");
+            Assert.Equal("账户余额：" + fresh.UserInfo.Money + " 元", Text(index, "lbMoney"));
+            Assert.Equal(fresh.UrlList.Select(u => u.Url).OrderBy(u => u), Run(() => list.Items.Cast<string>().ToList()));
+        }
+    }
+}
