@@ -382,23 +382,23 @@ namespace WebStub
             {
                 return Fail<DataType.send_site.Get>("网址不能为空");
             }
-            if (SitesOf(user).Any(s => Root(s.Url) == Root(url)))
+            // The same address again is an edit of that site; another one of the same root already exists.
+            Site site = SitesOf(user).Find(s => Root(s.Url) == Root(url));
+            if (site != null && site.Url != url)
             {
                 return Fail<DataType.send_site.Get>("网站已经存在");
             }
-            Site site = new Site
+            if (site == null)
             {
-                ID = Guid.NewGuid(),
-                User = user.Username,
-                Url = url,
-                UrlName = send.UrlName,
-                BigType = send.BigType,
-                SmaillType = send.SmallType,
-                SiteType = send.SiteType,
-                Privince = send.Privince,
-                City = send.City
-            };
-            _seed.Sites.Add(site);
+                site = new Site { ID = Guid.NewGuid(), User = user.Username, Url = url };
+                _seed.Sites.Add(site);
+            }
+            site.UrlName = send.UrlName;
+            site.BigType = send.BigType;
+            site.SmaillType = send.SmallType;
+            site.SiteType = send.SiteType;
+            site.Privince = send.Privince;
+            site.City = send.City;
             return new DataType.send_site.Get { IsAdd = true, Id = site.ID };
         }
 

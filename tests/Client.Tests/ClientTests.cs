@@ -173,6 +173,23 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void J26_EditSite_LoadsAVerifiedSiteAndSavesItsName()
+        {
+            MainForm form = Open();
+            ucSites sites = Run(() => Find<ucSites>(form));
+            ucSitesAdd add = Run(() => Find<ucSitesAdd>(form));
+            Run(() => Find<ListBox>(sites, "lbSites").SelectedItem = "www.example-shop.com");
+            Assert.True(OnStep1(form, add));
+            Assert.Equal("www.example-shop.com", Text(add, "tbxUrl"));
+            Assert.False(Run(() => Find<Control>(add, "tbxUrl").Enabled));
+            Assert.Equal(sites.BaseConfig.UrlList.Single(u => u.Url == "www.example-shop.com").UrlName, Text(add, "tbxUrlName"));
+            string name = "商城" + DateTime.Now.Ticks % 1000;
+            Run(() => Find<TextEdit>(add, "tbxUrlName").Text = name);
+            Click(add, "btnNext");
+            WaitFor(() => Fresh().UrlList.Single(u => u.Url == "www.example-shop.com").UrlName == name, "the new name saved");
+        }
+
+        [Fact]
         public void J26_AddSite_Step2_Back_Skip_Bind()
         {
             MainForm form = Open();

@@ -84,13 +84,20 @@ namespace BLL.Client
             AddPage("网站列表", _list);
             AddPage("添加网站", _add);
             Controls.Add(_tabs);
-            // 选中未验证的网站时，到添加网站的第二步下载验证文件并验证
+            // 选中未验证的网站时，到添加网站的第二步下载验证文件并验证；已验证的网站进入编辑
             _list.OnUrlSelected += (s, e) =>
             {
                 UrlInfo url = BaseConfig.UrlList.Find(u => u.Url == e.Url);
-                if (url != null && !url.IsBind)
+                if (url != null)
                 {
-                    _add.SetVisiblePanel(false, url.Url, url.ID.ToString());
+                    if (url.IsBind)
+                    {
+                        _add.EditUrl(url);
+                    }
+                    else
+                    {
+                        _add.SetVisiblePanel(false, url.Url, url.ID.ToString());
+                    }
                     SelectTabIndex(1);
                 }
             };
