@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Linq;
 using System.Net;
-using System.Net.Configuration;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Web;
-using System.Web.Configuration;
 using Common;
 using Model.Client;
 using Xunit;
