@@ -7,9 +7,10 @@ cd "$(dirname "$0")"
 export LANG=zh_CN.GBK LC_ALL=zh_CN.GBK MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 DOTNET_CLI_UI_LANGUAGE=en VSLANG=1033
 
 install() {
-    if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v mariadbd >/dev/null; then
+    local packages="mono-devel xvfb xauth locales mariadb-server gcc fonts-wqy-microhei xdg-utils"
+    if ! dpkg -s $packages >/dev/null 2>&1; then
         apt-get update -qq
-        DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel xvfb xauth locales mariadb-server gcc >/dev/null
+        DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $packages >/dev/null
     fi
     locale -a | grep -qi '^zh_CN.gbk$' || localedef -i zh_CN -f GBK zh_CN.GBK
     # MariaDB: start it, then (re)create the database and user of 003_BLL/db/db.config and load the schema

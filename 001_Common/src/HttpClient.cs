@@ -41,7 +41,8 @@ namespace Common
 
         public byte[] GetBytes()
         {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Url);
+            // 没有协议的地址按http://处理
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Url.Contains("://") ? Url : "http://" + Url);
             request.AllowAutoRedirect = AllowAutoRedirect;
             request.MaximumAutomaticRedirections = MaximumAutomaticRedirections;
             request.Timeout = Timeout;

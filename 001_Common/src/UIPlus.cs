@@ -36,7 +36,9 @@ namespace Common
         /// </summary>
         public static void LinkUrl(string url)
         {
-            Process.Start(url);
+            // 不在Windows上时交给xdg-open（没有桌面浏览器时它用$BROWSER）
+            if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start(new ProcessStartInfo("xdg-open", "\"" + url + "\"") { UseShellExecute = false });
+            else Process.Start(url);
         }
     }
 }

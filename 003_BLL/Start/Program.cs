@@ -40,7 +40,10 @@ namespace BLL.Client
             }
             catch (Exception ex)
             {
-                BaseClientControl.NetWorkErrorMessage("登录", ex);
+                if (!BaseClientControl.NetWorkErrorMessage("登录", ex))
+                {
+                    DevExpress.XtraEditors.XtraMessageBox.Show(ex.Message, "提示");
+                }
                 return null;
             }
             if (result == null || result.IsError || result.BaseConfig == null)

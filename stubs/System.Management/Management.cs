@@ -68,9 +68,9 @@ namespace System.Management
             foreach (string dev in Directory.GetDirectories("/sys/block").OrderBy(d => d, StringComparer.Ordinal))
             {
                 string name = Path.GetFileName(dev), model = Path.Combine(dev, "device/model");
-                if (name.StartsWith("loop") || name.StartsWith("ram") || name.StartsWith("zram") || !File.Exists(model)) continue;
+                if (name.StartsWith("loop") || name.StartsWith("ram") || name.StartsWith("zram")) continue;
                 var mo = new ManagementObject();
-                mo.Set("Model", File.ReadAllText(model).Trim());
+                mo.Set("Model", File.Exists(model) ? File.ReadAllText(model).Trim() : name);
                 yield return mo;
             }
         }

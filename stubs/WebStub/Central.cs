@@ -48,6 +48,10 @@ namespace WebStub
         public string Class;
         public string Place;
         public string Type;
+        /// <summary>
+        /// 添加网站时客户端送来的网页标题
+        /// </summary>
+        public string Title;
     }
 
     internal class KeywordRecord : DataType.get_keywords.Model
@@ -232,7 +236,10 @@ namespace WebStub
                 list = list.Where(k => k.User == user.Username && Root(k.FullUrl) == root
                     && (type == KeywordsType.全部状态 ? k.KeywordType != KeywordsType.已经删除 : k.KeywordType == type));
             }
-            return new DataType.get_keywords.Get { ModelList = list.Select(Copy<DataType.get_keywords.Model>).ToList() };
+            // 每个关键词的“更新排名”列给出链接文字“更新”
+            List<DataType.get_keywords.Model> models = list.Select(Copy<DataType.get_keywords.Model>).ToList();
+            models.ForEach(m => m.UpdateKeyStatue = "更新");
+            return new DataType.get_keywords.Get { ModelList = models };
         }
 
         private KeywordRecord FindKeyword(User user, Guid id)
@@ -394,6 +401,7 @@ namespace WebStub
                 _seed.Sites.Add(site);
             }
             site.UrlName = send.UrlName;
+            site.Title = send.Title;
             site.BigType = send.BigType;
             site.SmaillType = send.SmallType;
             site.SiteType = send.SiteType;

@@ -56,6 +56,11 @@ namespace BLL.Tests
 
             Assert.True(Run(new WebException("The remote name could not be resolved: 'api.seo.example'"), boxes));
             Assert.Equal(new[] { "提示|OK,Cancel" }, boxes);
+
+            // Mono's wording of a refused connection
+            WebException refused = Assert.Throws<WebException>(() => WebRequest.Create("http://127.0.0.1:1/").GetResponse());
+            Assert.True(Run(refused, boxes));
+            Assert.Equal(2, boxes.Count);
         }
     }
 }

@@ -99,6 +99,13 @@ namespace Client.Tests
 
             Assert.Null(Run(() => Program.Login("demo", "wrong")));
             WaitShown("用户名或密码错误");
+
+            // the service unreachable: the network box, no window
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
+            try { Assert.Null(Run(() => Program.Login("demo", "demo123"))); }
+            finally { WebRequest.DefaultWebProxy = proxy; }
+            WaitShown("提示", "ConnectFailure", "登录");
         }
 
         [Fact]

@@ -81,6 +81,7 @@ namespace ClientBLL.Tests
             Assert.Equal("中国网站", UrlHelper.GetTitle(_root + "gb"));
             Assert.Equal("没有声明", UrlHelper.GetTitle(_root + "gbplain"));
             Assert.Equal("中国网站", UrlHelper.GetTitle(_root + "moved"));
+            Assert.Equal("中国网站", UrlHelper.GetTitle(_root.Substring("http://".Length) + "gb"));
         }
 
         [Fact]

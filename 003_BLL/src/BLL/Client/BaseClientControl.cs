@@ -307,7 +307,8 @@ namespace BLL.Client
                 msg.ToLower().Contains("connect to the remote server") ||
                 msg.Contains("超时") || msg.Contains("time out") || msg.Contains("timed out") ||
                 msg.Contains("连接尝试失败") ||
-                msg.Contains("connection was closed") || msg.Contains("连接关闭"))
+                msg.Contains("connection was closed") || msg.Contains("连接关闭") ||
+                msg.Contains("ConnectFailure") || msg.Contains("NameResolutionFailure"))
             {
                 // The OK button stands for changing DNS automatically, and Cancel leaves the
                 // settings as they are.

@@ -314,7 +314,7 @@ namespace BLL.Client
             string strLine = "";
             try
             {
-                fs = new FileStream(saveFileDialog1.FileName, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                fs = new FileStream(saveFileDialog1.FileName, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
                 streamWriter = new StreamWriter(fs, System.Text.Encoding.GetEncoding("gb2312"));
                 //表头
 
