@@ -240,6 +240,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 if (grid.IsCurrentCellDirty && grid.CurrentCell is DataGridViewCheckBoxCell) grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
             };
+            // Mono toggles a check box on a click without marking the cell dirty: the click commits it
+            grid.CellContentClick += (s, e) =>
+            {
+                if (grid.IsCurrentCellInEditMode && grid.CurrentCell is DataGridViewCheckBoxCell) grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            };
         }
 
         /// <summary>Reads the bound list again and redraws every row.</summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -150,12 +151,13 @@ namespace Client.Tests
             });
         }
 
-        /// <summary>Shows the add-site wizard: true on step 1, false on step 2.</summary>
+        /// <summary>Shows the add-site wizard by its tabs: true on step 1, false on step 2.</summary>
         private static bool OnStep1(MainForm form, ucSitesAdd add)
         {
             return Run(() =>
             {
-                form.OnlyShowPannel(ClientPannelName.网站管理, 1);
+                Find<XtraTabControl>(form, "xtcMain").SelectedIndex = (int)ClientPannelName.网站管理;
+                Find<XtraTabControl>(form, "xtcSites").SelectedIndex = 1;
                 bool step1 = Find<Control>(add, "pcStep1").Visible;
                 Assert.NotEqual(step1, Find<Control>(add, "pcStep2").Visible);
                 return step1;
@@ -194,6 +196,12 @@ namespace Client.Tests
             Run(() => Find<TextEdit>(add, "tbxUrlName").Text = name);
             Click(add, "btnNext");
             WaitFor(() => Fresh().UrlList.Single(u => u.Url == "www.example-shop.com").UrlName == name, "the new name saved");
+
+            // 添加网站 afterwards: an empty step 1 that takes a new address
+            Run(() => form.OnlyShowPannel(ClientPannelName.网站管理, 1));
+            Assert.True(OnStep1(form, add));
+            Assert.Equal("", Text(add, "tbxUrl"));
+            Assert.True(Run(() => Find<Control>(add, "tbxUrl").Enabled));
         }
 
         [Fact]
@@ -251,10 +259,21 @@ namespace Client.Tests
             return Enumerable.Range(0, view.DataRowCount).Select(i => (Keyword)view.GetRow(i)).ToList();
         }
 
-        /// <summary>Ticks a keyword's check box in the grid, as a click on it does.</summary>
-        private static void Tick(ucKeywordsManage manager, Guid keywordId)
+        /// <summary>Clicks a cell of the keyword's row with the mouse (a click on its check box ticks or unticks it).</summary>
+        private static void Tick(ucKeywordsManage manager, Guid keywordId, string column = "IsSelected")
         {
-            Run(() => Find<GridControl>(manager).Rows[Rows(manager).FindIndex(k => k.KeywordID == keywordId)].Cells["IsSelected"].Value = true);
+            Run(() =>
+            {
+                GridControl grid = Find<GridControl>(manager);
+                Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns[column].Index, Rows(manager).FindIndex(k => k.KeywordID == keywordId), false);
+                Assert.False(cell.IsEmpty, "the cell is not shown");
+                IntPtr at = (IntPtr)((cell.Y + cell.Height / 2) << 16 | (cell.X + cell.Width / 2));
+                foreach (int message in new[] { 0x201, 0x202 })
+                {
+                    Message m = Message.Create(grid.Handle, message, (IntPtr)(message == 0x201 ? 1 : 0), at);
+                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { m });
+                }
+            });
         }
 
 
@@ -272,6 +291,12 @@ namespace Client.Tests
             // picking the site loads its Baidu keywords
             Run(() => Find<ListBox>(manager, "lbSites").SelectedItem = "www.example-shop.com");
             WaitFor(() => Rows(manager).Select(k => k.KeywordID).OrderBy(i => i).SequenceEqual(standIn.Select(k => k.KeywordID).OrderBy(i => i)), "the site's keywords");
+
+            // 更新排名 of one keyword: 完成, and the rank found is sent to the service
+            Tick(manager, target.KeywordID, "UpdatekeyRank");
+            WaitFor(() => Rows(manager).Single(k => k.KeywordID == target.KeywordID).UpdateKeyStatue == "完成", "完成");
+            WaitFor(() => KeywordsOf(config.UserInfo).Single(k => k.KeywordID == target.KeywordID).CurrentRanking
+                == Rows(manager).Single(k => k.KeywordID == target.KeywordID).CurrentRanking, "the new rank sent");
 
             // status filter; check-all and the points (per day x keywords x days x rate)
             Run(() => Choose(manager, "cbxKeywordType", "正在优化"));
@@ -297,13 +322,19 @@ namespace Client.Tests
             WaitFor(() => Rows(manager).All(k => k.KeywordID != target.KeywordID), "reloaded after 优化");
             Assert.Equal(KeywordsType.正在优化, KeywordsOf(config.UserInfo).Single(k => k.KeywordID == target.KeywordID).KeywordType);
 
-            // export the ticked row
+            // export the ticked rows, then one of them over the same file
             Run(() => Choose(manager, "cbxKeywordType", "全部状态"));
             WaitFor(() => Rows(manager).Count == standIn.Count, "all rows");
+            Keyword other = standIn.Single(k => k.Keyword == "二手球鞋");
             Tick(manager, target.KeywordID);
+            Tick(manager, other.KeywordID);
             Click(manager, "Button2");
             WaitShown("导出成功");
-            string[] lines = File.ReadAllLines(Directory.GetFiles(_dir).Single(), Encoding.GetEncoding("gb2312"));
+            string file = Directory.GetFiles(_dir).Single();
+            Assert.Equal(3, File.ReadAllLines(file).Length);
+            Tick(manager, other.KeywordID);
+            Click(manager, "Button2");
+            string[] lines = File.ReadAllLines(file, Encoding.GetEncoding("gb2312"));
             Assert.Equal(2, lines.Length);
             Assert.Contains(target.Keyword, lines[1].Split('\t'));
         }

@@ -88,9 +88,8 @@ namespace Client.Tests
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
                 if (form is MainForm || form.IsDisposed || !form.Visible || !Handled.Add(form)) continue;
-                Action answer = () => Answer(form);
-                if (form.InvokeRequired) form.BeginInvoke(answer);
-                else answer();
+                // later, outside the timer's tick, so that a box opened by the answer is answered too
+                form.BeginInvoke((Action)(() => Answer(form)));
             }
         }
 

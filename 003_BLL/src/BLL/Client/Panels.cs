@@ -84,12 +84,18 @@ namespace BLL.Client
             AddPage("网站列表", _list);
             AddPage("添加网站", _add);
             Controls.Add(_tabs);
+            // 打开添加网站时是空的第一步
+            _tabs.SelectedIndexChanged += (s, e) =>
+            {
+                if (_tabs.SelectedIndex == 1) _add.SetVisiblePanel(true, "", "");
+            };
             // 选中未验证的网站时，到添加网站的第二步下载验证文件并验证；已验证的网站进入编辑
             _list.OnUrlSelected += (s, e) =>
             {
                 UrlInfo url = BaseConfig.UrlList.Find(u => u.Url == e.Url);
                 if (url != null)
                 {
+                    SelectTabIndex(1);
                     if (url.IsBind)
                     {
                         _add.EditUrl(url);
@@ -98,7 +104,6 @@ namespace BLL.Client
                     {
                         _add.SetVisiblePanel(false, url.Url, url.ID.ToString());
                     }
-                    SelectTabIndex(1);
                 }
             };
         }
@@ -112,6 +117,7 @@ namespace BLL.Client
 
         public void SelectTabIndex(int index)
         {
+            if (index == 1) _add.SetVisiblePanel(true, "", "");
             _tabs.SelectedTabPageIndex = index;
         }
 
