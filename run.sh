@@ -46,7 +46,7 @@ case "${1:-test}" in
         install
         build
         webstub
-        timeout 1800 xvfb-run -a dotnet test SeoClient.slnx --no-build -v q -nologo 2>&1 | tee /tmp/seo-test.log
+        timeout 1800 xvfb-run -a dotnet test SeoClient.slnx --no-build -v q -nologo --logger "console;verbosity=normal" 2>&1 | tee /tmp/seo-test.log
         ;;
     start)
         install
