@@ -262,20 +262,21 @@ namespace Client.Tests
         /// <summary>Clicks a cell of the keyword's row with the mouse (a click on its check box ticks or unticks it).</summary>
         private static void Tick(ucKeywordsManage manager, Guid keywordId, string column = "IsSelected")
         {
-            Run(() =>
+            WaitFor(() =>
             {
                 GridControl grid = Find<GridControl>(manager);
-                Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns[column].Index, Rows(manager).FindIndex(k => k.KeywordID == keywordId), false);
-                Assert.False(cell.IsEmpty, "the cell is not shown");
+                int row = Rows(manager).FindIndex(k => k.KeywordID == keywordId);
+                Rectangle cell = row < 0 ? Rectangle.Empty : grid.GetCellDisplayRectangle(grid.Columns[column].Index, row, false);
+                if (cell.IsEmpty) return false;
                 IntPtr at = (IntPtr)((cell.Y + cell.Height / 2) << 16 | (cell.X + cell.Width / 2));
                 foreach (int message in new[] { 0x201, 0x202 })
                 {
                     Message m = Message.Create(grid.Handle, message, (IntPtr)(message == 0x201 ? 1 : 0), at);
                     typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { m });
                 }
-            });
+                return true;
+            }, "the cell shown");
         }
-
 
         [Fact]
         public void J27_KeywordManager()
@@ -292,15 +293,17 @@ namespace Client.Tests
             Run(() => Find<ListBox>(manager, "lbSites").SelectedItem = "www.example-shop.com");
             WaitFor(() => Rows(manager).Select(k => k.KeywordID).OrderBy(i => i).SequenceEqual(standIn.Select(k => k.KeywordID).OrderBy(i => i)), "the site's keywords");
 
+            // status filter
+            Run(() => Choose(manager, "cbxKeywordType", "正在优化"));
+            WaitFor(() => Rows(manager).Count == optimising && Rows(manager).All(k => k.KeywordType == KeywordsType.正在优化), "正在优化 rows");
+
             // 更新排名 of one keyword: 完成, and the rank found is sent to the service
             Tick(manager, target.KeywordID, "UpdatekeyRank");
             WaitFor(() => Rows(manager).Single(k => k.KeywordID == target.KeywordID).UpdateKeyStatue == "完成", "完成");
             WaitFor(() => KeywordsOf(config.UserInfo).Single(k => k.KeywordID == target.KeywordID).CurrentRanking
                 == Rows(manager).Single(k => k.KeywordID == target.KeywordID).CurrentRanking, "the new rank sent");
 
-            // status filter; check-all and the points (per day x keywords x days x rate)
-            Run(() => Choose(manager, "cbxKeywordType", "正在优化"));
-            WaitFor(() => Rows(manager).Count == optimising && Rows(manager).All(k => k.KeywordType == KeywordsType.正在优化), "正在优化 rows");
+            // check-all and the points (per day x keywords x days x rate)
             Run(() => Find<CheckEdit>(manager, "cbCheckAll").Checked = true);
             Assert.Equal("所需积分：" + config.ScoreUsedPerDay * optimising, Text(manager, "lbScores"));
             Run(() => Find<CheckEdit>(manager, "cbCheckAll").Checked = false);
