@@ -117,7 +117,8 @@ namespace BLL.Client
 
         public void SelectTabIndex(int index)
         {
-            if (index == 1) _add.SetVisiblePanel(true, "", "");
+            // 已在添加网站时不会引发SelectedIndexChanged，在这里清空
+            if (index == 1 && _tabs.SelectedTabPageIndex == 1) _add.SetVisiblePanel(true, "", "");
             _tabs.SelectedTabPageIndex = index;
         }
 
