@@ -166,7 +166,10 @@ namespace Common
         /// </summary>
         public void Clear()
         {
-            this.queue.Clear();
+            lock (queue)
+            {
+                this.queue.Clear();
+            }
         }
 
         /// <summary>
@@ -288,7 +291,7 @@ namespace Common
                     }
                     catch (ParallelProcessorException ex)
                     {
-                        this.ErrorCount++;
+                        Interlocked.Increment(ref this.errorCount);
                         Logs.Error(new Exception(Thread.CurrentThread.Name + ": " + ex.Message));
 
                         if (CancelOnError)

@@ -72,7 +72,7 @@ namespace Common
         /// </summary>
         public static string DelLastChar(string str, string strchar)
         {
-            if (IsNotNull(str) && str.Length > 0 && str.LastIndexOf(strchar) >= 0)
+            if (IsNotNull(str) && str.Length > 0 && str.EndsWith(strchar))
                 return str.Substring(0, str.LastIndexOf(strchar));
             else
                 return str;
@@ -107,7 +107,7 @@ namespace Common
                 if (!IsNotNull(endstr)) endstr = "…";
                 if (str.Length > length && length > 0)
                 {
-                    Outstr = str.Substring(0, length - endstr.Length);
+                    Outstr = str.Substring(0, Math.Max(0, length - endstr.Length));
                     Outstr += endstr;
                 }
             }
@@ -298,9 +298,10 @@ namespace Common
         public static string MD5(string text)
         {
             string pwd = "";
-            MD5 md5 = new MD5CryptoServiceProvider();
+            byte[] hash;
             //计算文本的MD5
-            byte[] hash = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(text));
+            using (MD5 md5 = new MD5CryptoServiceProvider())
+                hash = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(text));
             pwd = BitConverter.ToString(hash);
             //将MD5中的"-"替换掉
             pwd = pwd.Replace("-", "");

@@ -226,11 +226,11 @@ namespace ClientBLL
             string tempNum = Common.StringPlus.RegularInput(regexString, html);
             if (Common.StringPlus.IsNotNull(tempNum))
             {
-                // "约1,230,000" becomes "1230000" and then 1230000. Any other leftover text, or a
-                // value above int.MaxValue, makes int.Parse throw to the caller.
+                // "约1,230,000" becomes "1230000" and then 1230000; a value above int.MaxValue
+                // counts as int.MaxValue. Any other leftover text makes long.Parse throw to the caller.
                 tempNum = tempNum.Replace(",", "");
                 tempNum = tempNum.Replace("约", "");
-                resultNum = int.Parse(tempNum);
+                resultNum = (int)Math.Min(long.Parse(tempNum), int.MaxValue);
             }
             return resultNum;
         }

@@ -48,13 +48,12 @@ namespace BLL.Tests
             Assert.Equal(new object[] { 0, 0, "" }, new object[] { empty.Rank, empty.IncludeNum, empty.LinkUrl });
         }
 
-        [Fact]
-        public void IndependentKeyword_BaiduRanksOnlyALinkWithThePageTitle_OtherEnginesIgnoreTheTitle()
+        [Theory]
+        [MemberData(nameof(Engines))]
+        public void IndependentKeyword_RanksOnlyALinkWithThePageTitle(ISearchEnginer engine, string html)
         {
-            string baidu = (string)Engines[4][1], bing = (string)Engines[1][1];
-            Assert.Equal(0, new Baidu().GetRanking(baidu, Site, KeywordType.独立关键词, "别的标题").Rank);
-            Assert.Equal(3, new Baidu().GetRanking(baidu, Site, KeywordType.独立关键词, "Top.html").Rank);
-            Assert.Equal(3, new Bing().GetRanking(bing, Site, KeywordType.独立关键词, "别的标题").Rank);
+            Assert.Equal(0, engine.GetRanking(html, Site, KeywordType.独立关键词, "别的标题").Rank);
+            Assert.Equal(3, engine.GetRanking(html, Site, KeywordType.独立关键词, "Top.html").Rank);
         }
     }
 }

@@ -63,6 +63,75 @@ namespace Client.Tests
             });
         }
 
+        /// <summary>
+        /// While it lives, the central service is unreachable (empty false) or answers an empty page (empty true);
+        /// the other hosts still go through the stand-in.
+        /// </summary>
+        private sealed class Central : IWebProxy, IDisposable
+        {
+            private readonly IWebProxy _proxy = WebRequest.DefaultWebProxy;
+            private readonly HttpListener _listener;
+            private readonly Uri _to = new Uri("http://127.0.0.1:1");
+
+            public Central(bool empty)
+            {
+                if (empty)
+                {
+                    System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+                    free.Start();
+                    int port = ((IPEndPoint)free.LocalEndpoint).Port;
+                    free.Stop();
+                    _to = new Uri("http://127.0.0.1:" + port);
+                    _listener = new HttpListener();
+                    _listener.Prefixes.Add("http://*:" + port + "/");
+                    _listener.Start();
+                    _listener.BeginGetContext(Answer, null);
+                }
+                WebRequest.DefaultWebProxy = this;
+            }
+
+            private void Answer(IAsyncResult result)
+            {
+                try
+                {
+                    HttpListenerContext context = _listener.EndGetContext(result);
+                    _listener.BeginGetContext(Answer, null);
+                    context.Response.Close();
+                }
+                catch (Exception) { }
+            }
+
+            public Uri GetProxy(Uri uri) { return uri.Host == "api.seo.example" ? _to : _proxy.GetProxy(uri); }
+
+            public bool IsBypassed(Uri uri) { return uri.Host != "api.seo.example" && _proxy.IsBypassed(uri); }
+
+            public ICredentials Credentials { get; set; }
+
+            public void Dispose()
+            {
+                WebRequest.DefaultWebProxy = _proxy;
+                _listener?.Close();
+            }
+        }
+
+        private static bool LoadingShown(Form form) { return form.Controls.Find("loading", false).Any(c => c.Visible); }
+
+        /// <summary>
+        /// Runs the action with the central service unreachable, waits for its network box (title) and the DNS
+        /// box after it, then for the window to take clicks again with the loading notice hidden.
+        /// </summary>
+        private static void ServiceDown(Form form, string title, Action action)
+        {
+            Func<int> dns = () => Seen().Count(s => s.Contains("选择自动修改"));
+            int before = dns();
+            using (new Central(false))
+            {
+                action();
+                WaitShown(title, "ConnectFailure");
+            }
+            WaitFor(() => dns() > before && form.Enabled && !LoadingShown(form), "the network boxes answered, loading hidden");
+        }
+
         private static BaseConfigInfo Fresh() { return new BLL.User().Login("demo", "demo123", Guid.Empty).BaseConfig; }
 
         private static string Text(Control root, string name) { return Run(() => Find<Control>(root, name).Text); }
@@ -179,6 +248,19 @@ namespace Client.Tests
             WaitFor(() => Find<Control>(add, "btnNext").Enabled, "next enabled again");
             Assert.True(OnStep1(form, add));
             Assert.DoesNotContain(Fresh().UrlList, u => u.Url == "www.no-such-site.example");
+
+            // the service unreachable, then answering nothing: a box, the button back, still on step 1 of 网站管理
+            Fill(add, "www.risky-game.com", "测试网站");
+            ServiceDown(form, "错误180", () => Click(add, "btnNext"));
+            WaitFor(() => Find<Control>(add, "btnNext").Enabled, "next enabled after the network error");
+            using (new Central(true))
+            {
+                Click(add, "btnNext");
+                WaitShown("提交失败,可能网络超时");
+                WaitFor(() => Find<Control>(add, "btnNext").Enabled && form.Enabled && !LoadingShown(form), "next enabled after no reply");
+            }
+            Assert.Equal((int)ClientPannelName.网站管理, Run(() => Find<XtraTabControl>(form, "xtcMain").SelectedIndex));
+            Assert.True(OnStep1(form, add));
         }
 
         [Fact]
@@ -247,8 +329,23 @@ namespace Client.Tests
             WaitShown("文件已经保存");
             string file = Directory.GetFiles(_dir).Single();
             new WebClient().UploadData("http://" + url + "/" + Path.GetFileName(file), "PUT", File.ReadAllBytes(file));
-            Click(add, "sbDone");
-            WaitFor(() => Find<XtraTabControl>(form, "xtcMain").SelectedIndex == 0, "back on the home page");
+            // the service unreachable, then answering nothing: a box each, still on step 2
+            ServiceDown(form, "错误181", () => Click(add, "sbDone"));
+            using (new Central(true))
+            {
+                Click(add, "sbDone");
+                WaitShown("提交失败,可能网络超时");
+                WaitFor(() => form.Enabled && !LoadingShown(form), "loading hidden");
+            }
+            Assert.False(OnStep1(form, add));
+            // bound: the wizard and the main window change on the UI thread
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                Click(add, "sbDone");
+                WaitFor(() => Find<XtraTabControl>(form, "xtcMain").SelectedIndex == 0, "back on the home page");
+            }
+            finally { Control.CheckForIllegalCrossThreadCalls = false; }
             Assert.True(OnStep1(form, add));
             Assert.True(Fresh().UrlList.Single(u => u.Url == url).IsBind);
         }
@@ -309,6 +406,10 @@ namespace Client.Tests
             Run(() => Find<CheckEdit>(manager, "cbCheckAll").Checked = false);
             Tick(manager, target.KeywordID);
             Assert.Equal("所需积分：" + config.ScoreUsedPerDay, Text(manager, "lbScores"));
+            // an empty search shows every row, the ticked one too, still ticked
+            Click(manager, "btnIndex");
+            Assert.Equal(optimising, Run(() => Rows(manager).Count));
+            Assert.Equal("所需积分：" + config.ScoreUsedPerDay, Text(manager, "lbScores"));
 
             // 停止 the ticked keyword: stopped on the stand-in, gone from the reloaded grid
             Click(manager, "btnStop");
@@ -320,6 +421,9 @@ namespace Client.Tests
             Run(() => Choose(manager, "cbxKeywordType", "停止优化"));
             WaitFor(() => Rows(manager).Any(k => k.KeywordID == target.KeywordID) && Rows(manager).All(k => k.KeywordType == KeywordsType.停止优化), "停止优化 rows");
             Tick(manager, target.KeywordID);
+            // 删除 with the service unreachable: the network box, the loading notice hidden, nothing deleted
+            ServiceDown(form, "错误编号:537", () => Click(manager, "btnDel"));
+            Assert.Contains(KeywordsOf(config.UserInfo), k => k.KeywordID == target.KeywordID);
             Click(manager, "btnTask");
             WaitShown("您确定要提交 优化 操作吗");
             WaitFor(() => Rows(manager).All(k => k.KeywordID != target.KeywordID), "reloaded after 优化");
@@ -331,6 +435,13 @@ namespace Client.Tests
             Keyword other = standIn.Single(k => k.Keyword == "二手球鞋");
             Tick(manager, target.KeywordID);
             Tick(manager, other.KeywordID);
+            // a cancelled save dialog writes nothing
+            Ui.SaveDir = null;
+            string[] before = Directory.GetFiles(Environment.CurrentDirectory);
+            Click(manager, "Button2");
+            Ui.SaveDir = _dir;
+            Assert.Equal(before, Directory.GetFiles(Environment.CurrentDirectory));
+            Assert.DoesNotContain(Seen(), s => s.Contains("导出成功"));
             Click(manager, "Button2");
             WaitShown("导出成功");
             string file = Directory.GetFiles(_dir).Single();
@@ -340,6 +451,14 @@ namespace Client.Tests
             string[] lines = File.ReadAllLines(file, Encoding.GetEncoding("gb2312"));
             Assert.Equal(2, lines.Length);
             Assert.Contains(target.Keyword, lines[1].Split('\t'));
+
+            // after an export the grid follows a search again
+            Run(() => Find<TextEdit>(manager, "tbxIndex").Text = other.Keyword);
+            Click(manager, "btnIndex");
+            Assert.Equal(new[] { other.KeywordID }, Run(() => Rows(manager).Select(k => k.KeywordID).ToArray()));
+
+            // a network error while fetching: the network box, the loading notice hidden
+            ServiceDown(form, "错误编号:88", () => Click(manager, "btnRefresh"));
         }
 
         [Fact]
@@ -365,6 +484,16 @@ namespace Client.Tests
             WaitFor(() => list.Items.Count == fresh.UrlList.Count && Find<Control>(index, "lbScore").Text == "剩余积分：" + fresh.UserInfo.Score + " 点", "refreshed");
             Assert.Equal("账户余额：" + fresh.UserInfo.Money + " 元", Text(index, "lbMoney"));
             Assert.Equal(fresh.UrlList.Select(u => u.Url).OrderBy(u => u), Run(() => list.Items.Cast<string>().ToList()));
+
+            // with the site lists taken off the window, the refresh still reaches the site panel
+            Run(() =>
+            {
+                for (Control l; (l = form.FindControl(typeof(ucSitesList), "")) != null;) l.Parent.Controls.Remove(l);
+                config.UrlList.Clear();
+                sites.Sort();
+            });
+            Run(() => sites.ReLogin());
+            WaitFor(() => list.Items.Count == fresh.UrlList.Count, "the site panel refreshed");
         }
     }
 }

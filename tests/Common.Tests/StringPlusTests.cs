@@ -42,6 +42,8 @@ namespace Common.Tests
             Assert.Equal("ab c", StringPlus.GetHtmlText("<p>a<b>b</b> c</p>"));
             Assert.Equal("AB1, ", StringPlus.FullCodeToHalfCode("ＡＢ１，　"));
             Assert.Equal("", StringPlus.SafeArrayValue(new[] { "a" }, 1));
+            Assert.Equal("a,b", StringPlus.DelLastComma("a,b,"));
+            Assert.Equal("a,b", StringPlus.DelLastComma("a,b"));
         }
 
         [Fact]

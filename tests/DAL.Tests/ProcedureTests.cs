@@ -25,9 +25,10 @@ namespace DAL.Tests
             Assert.False(handed.IsSend);
             receiver.Update(zhang);
             Assert.True(receiver.GetEntity(handed.ID).IsSend);
+            Assert.Equal(0, receiver.NoReadCount(zhang));
 
             send.Insert(second, "系统", li, time, "群发", "内容", "", "Receiver=" + StringPlus.SafeStrN(zhang), site);
-            Assert.Equal(2, receiver.NoReadCount(zhang));
+            Assert.Equal(1, receiver.NoReadCount(zhang));
             Assert.Equal(1, receiver.NoReadCount(li));
             Assert.False(receiver.GetEntity("MessageID=" + StringPlus.SafeStrN(second) + " and Receiver=" + StringPlus.SafeStrN(zhang)).IsSend);
         }

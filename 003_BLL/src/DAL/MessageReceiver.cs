@@ -155,7 +155,7 @@ namespace DAL
         /// <returns></returns>
         public int NoReadCount(string UserName)
         {
-            String strSql = "select count(id) from MessageReceiver where Receiver=" + StringPlus.SafeStrN(UserName);
+            String strSql = "select count(id) from MessageReceiver where IsSend=0 and IsDel=0 and Receiver=" + StringPlus.SafeStrN(UserName);
             return int.Parse(SQLData.ReturnValueZero(strSql));
         }
 

@@ -170,7 +170,7 @@ namespace BLL.Client
             {
                 loading.SetText("数据刷新中...");
                 // ucIndex is looked up by type and the name ucindex, while the two site-list
-                // panels below are looked up by type alone.
+                // panels below are looked up by type alone and skipped when missing.
                 ucIndex index = this.FindControl(typeof(ucIndex), "ucindex") as ucIndex;
                 if (index != null)
                 {
@@ -181,8 +181,8 @@ namespace BLL.Client
                     {
                         index.SetScore();
 
-                        ((ucSitesList)this.FindControl(typeof(ucSitesList))).Sort();
-                        ((ucSites)this.FindControl(typeof(ucSites))).Sort();
+                        ((ucSitesList)this.FindControl(typeof(ucSitesList)))?.Sort();
+                        ((ucSites)this.FindControl(typeof(ucSites)))?.Sort();
 
                     }));
                 }

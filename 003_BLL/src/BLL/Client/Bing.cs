@@ -1,7 +1,6 @@
 /*
  * Hands results-page HTML to UrlHelper.GetRanking with a title-link XPath and a count regex that
- * takes the text between "共 " and " 条". It always passes the ordinary keyword type and an empty
- * title instead of its own arguments.
+ * takes the text between "共 " and " 条", passing on its keyword type and title arguments.
  */
 using Common;
 using BLL.Client;
@@ -21,7 +20,7 @@ namespace BLL.Client
 
         public KeywordRankInfo GetRanking(string html, string url, KeywordType KeyType = KeywordType.普通关键词, string PageTitle = "")
         {
-            return UrlHelper.GetRanking(html, url, "//div[@class='sb_tlst']/h3/a", _RegexResult, Engine.bing, KeywordType.普通关键词, "");
+            return UrlHelper.GetRanking(html, url, "//div[@class='sb_tlst']/h3/a", _RegexResult, Engine.bing, KeyType, PageTitle);
         }
         #endregion
 

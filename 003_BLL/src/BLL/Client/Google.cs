@@ -1,7 +1,7 @@
 /*
  * Ranks a URL in an already fetched results page through UrlHelper.GetRanking, treating title
- * links that carry onmousedown and target=_blank as results. It always sends the ordinary keyword
- * type and an empty title, whatever arguments it receives. InputKeywords does nothing.
+ * links that carry onmousedown and target=_blank as results, with the keyword type and title it
+ * receives. InputKeywords does nothing.
  */
 using System.Collections.Generic;
 using System.Web;
@@ -23,7 +23,7 @@ namespace BLL.Client
         #region ISearchApi 成员
         public KeywordRankInfo GetRanking(string html, string url, KeywordType KeyType = KeywordType.普通关键词, string PageTitle = "")
         {
-            return UrlHelper.GetRanking(html, url, "//h3/a[@onmousedown][@target='_blank']", _RegexResult, Engine.google, KeywordType.普通关键词, "");
+            return UrlHelper.GetRanking(html, url, "//h3/a[@onmousedown][@target='_blank']", _RegexResult, Engine.google, KeyType, PageTitle);
         }
 
         public  void InputKeywords(TabControl tab, List<TasksInfo> tasks)

@@ -1,7 +1,7 @@
 /*
  * Ranks a URL in fetched results-page HTML through UrlHelper.GetRanking. Results are h3 elements
  * with a class under classed divs, and the count is the digits after "totalItems " that end at
- * "-->". The keyword type and title arguments are not forwarded.
+ * "-->". The keyword type and title arguments are passed on.
  */
 using Common;
 using Model.Client;
@@ -20,7 +20,7 @@ namespace BLL.Client
         #region ISearchApi 成员
         public KeywordRankInfo GetRanking(string html, string url, KeywordType KeyType = KeywordType.普通关键词, string PageTitle = "")
         {
-            return UrlHelper.GetRanking(html, url, "//div[@class]/h3[@class]", _RegexResult, Engine.sogou, KeywordType.普通关键词, "");
+            return UrlHelper.GetRanking(html, url, "//div[@class]/h3[@class]", _RegexResult, Engine.sogou, KeyType, PageTitle);
         }
 
         public event Completed OnCompleted;

@@ -1,7 +1,7 @@
 /*
  * Passes fetched results-page HTML to UrlHelper.GetRanking, treating anchors of class "tt tu" as
- * result links and reading the count between "搜索到约" and "项结果". The keyword type and title
- * arguments are not forwarded.
+ * result links and reading the count between "搜索到约" and "项结果", with the keyword type and
+ * title it is given.
  */
 using Common;
 using Model.Client;
@@ -20,7 +20,7 @@ namespace BLL.Client
         #region ISearchApi 成员
         public KeywordRankInfo GetRanking(string html, string url, KeywordType KeyType = KeywordType.普通关键词, string PageTitle = "")
         {
-            return UrlHelper.GetRanking(html, url, "//h3/a[@class='tt tu']", _RegexResult, Engine.soso, KeywordType.普通关键词, "");
+            return UrlHelper.GetRanking(html, url, "//h3/a[@class='tt tu']", _RegexResult, Engine.soso, KeyType, PageTitle);
         }
 
         public event Completed OnCompleted;

@@ -164,6 +164,7 @@ namespace BLL.Client
             BaseForm form = new BaseForm() { Height = 480, Width = 420, ShowIcon = false, Text = "更新资料", StartPosition = FormStartPosition.CenterParent, MaximizeBox = false, MinimizeBox = false };
             form.Controls.Add(new ucUserData(BaseConfig) { Dock = DockStyle.Fill });
             form.ShowDialog();
+            form.Dispose();
         }
 
         //刷新并重新登录
@@ -190,6 +191,7 @@ namespace BLL.Client
             BaseForm form = new BaseForm() { StartPosition = FormStartPosition.CenterParent, Height = 310, Width = 570, ShowIcon = false, MaximizeBox = false, MinimizeBox = false, Text = "挂机记录" };
             form.Controls.Add(new ucOnLine(BaseConfig) { Dock = DockStyle.Fill });
             form.ShowDialog();
+            form.Dispose();
         }
         //消息提示
         private void btn_Message_Click(object sender, EventArgs e)
@@ -197,6 +199,7 @@ namespace BLL.Client
             BaseForm form = new BaseForm() { StartPosition = FormStartPosition.CenterParent, Height = 310, Width = 570, ShowIcon = false, MaximizeBox = false, MinimizeBox = false, Text = "重要通知消息" };
             form.Controls.Add(new ucMessageList(BaseConfig) { Dock = DockStyle.Fill });
             form.ShowDialog();
+            form.Dispose();
         }
         //异常链接
         private void pic_serviceStatus_Click(object sender, EventArgs e)
@@ -210,6 +213,7 @@ namespace BLL.Client
             BaseForm form = new BaseForm() { StartPosition = FormStartPosition.CenterParent, Height = 310, Width = 570, ShowIcon = false, MaximizeBox = false, MinimizeBox = false, Text = "常见问题" };
             form.Controls.Add(new ucError(BaseConfig) { Dock = DockStyle.Fill });
             form.ShowDialog();
+            form.Dispose();
         }
 
         private void ucIndex_Load(object sender, EventArgs e)
@@ -415,7 +419,7 @@ namespace BLL.Client
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
-        /// Disposes the designer container, which owns alertControl1.
+        /// Disposes the designer container, which owns alertControl1, and both timers.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
@@ -423,6 +427,8 @@ namespace BLL.Client
             {
                 components.Dispose();
             }
+            if (disposing && messageTimer != null) messageTimer.Dispose();
+            if (disposing && initTimer != null) initTimer.Dispose();
             base.Dispose(disposing);
         }
 

@@ -59,9 +59,8 @@ namespace BLL.Client
             public int Days = 0;
             internal int rate = 0;
             /// <summary>
-            /// btnAddTime_Click replaces this default with the KeywordsSelectRow instance itself,
-            /// so later RestScore calls that clear and refill KeywordsSelectRow also change this
-            /// list.
+            /// btnAddTime_Click replaces this default with a copy of KeywordsSelectRow, so later
+            /// RestScore calls that clear and refill KeywordsSelectRow leave this list as it was.
             /// </summary>
             public List<get_keywords.Model> List = new List<get_keywords.Model>();
         }
@@ -154,12 +153,14 @@ namespace BLL.Client
             {
                 // When NetWorkErrorMessage returns true, the method stops and the grid keeps its
                 // earlier binding; otherwise the exception is rethrown on this worker thread.
+                loading.HideLoading(base.FindForm());
                 if (NetWorkErrorMessage("错误编号:88", ex)) return;
                 throw;
             }
-            // Both lists are cleared before the null check, so a null response leaves them empty.
-            _keywordsList.Clear();
-            this._fullUrlList = new List<string>();
+            // Both lists are built here and replace the shown ones on the UI thread, so a null
+            // response leaves the grid as it was.
+            List<get_keywords.Model> keywordsList = new List<get_keywords.Model>();
+            List<string> fullUrlList = new List<string>();
             if (getKeywords == null)
             {
                 ShowToolTip(btnIndex, "请求失败,没有返回内容!请重试");
@@ -184,22 +185,29 @@ namespace BLL.Client
                     }
                     // The Contains check keeps the URL list distinct, in the order the service
                     // returned the models.
-                    if (!_fullUrlList.Contains(model.FullUrl))
+                    if (!fullUrlList.Contains(model.FullUrl))
                     {
-                        this._fullUrlList.Add(model.FullUrl);
+                        fullUrlList.Add(model.FullUrl);
                     }
-                    _keywordsList.Add(model);
+                    keywordsList.Add(model);
                 }
             }
-            // Databind touches controls, so from the worker thread it goes through Invoke, which
-            // waits until the UI thread has finished binding.
+            // Databind touches controls and the bound list, so from the worker thread it goes
+            // through Invoke, which waits until the UI thread has finished binding.
+            ThreadStart bind = () =>
+            {
+                _keywordsList.Clear();
+                _keywordsList.AddRange(keywordsList);
+                this._fullUrlList = fullUrlList;
+                this.Databind(this._keywordsList);
+            };
             if (InvokeRequired)
             {
-                Invoke(new ThreadStart(() => Databind(this._keywordsList)));
+                Invoke(bind);
             }
             else
             {
-                this.Databind(this._keywordsList);
+                bind();
             }
         }
 
@@ -210,10 +218,10 @@ namespace BLL.Client
         private void Databind(List<get_keywords.Model> list)
         {
             // Every model in KeywordsSelectRow is removed from the given list using the model's
-            // Equals; when that list is _keywordsList itself, the shared list shrinks as well.
+            // Equals, unless that list is _keywordsList itself, which keeps every fetched row.
             foreach (get_keywords.Model keyModel in KeywordsSelectRow)
             {
-                list.Remove(keyModel);
+                if (list != _keywordsList) list.Remove(keyModel);
             }
             if (_keywordsList.Count != list.Count)
             {
@@ -273,11 +281,10 @@ namespace BLL.Client
             try
             {
                 // Pointing the grid at KeywordsSelectRow makes the export walk only the checked
-                // rows; afterwards the grid is bound straight to _keywordsList rather than back to
-                // bs_keywords.
+                // rows; afterwards the grid is bound back to bs_keywords.
                 this.dgvTasking.DataSource = KeywordsSelectRow;
                 ExportDataGridViewToExcel(gvKeywords);
-                this.dgvTasking.DataSource = this._keywordsList;
+                this.dgvTasking.DataSource = this.bs_keywords;
             }
             catch (Exception ex)
             {
@@ -297,7 +304,7 @@ namespace BLL.Client
             saveFileDialog1.RestoreDirectory = true;
             saveFileDialog1.Title = "导出Excel文件到";
             saveFileDialog1.FileName = DateTime.Now.ToString("关键词yyyy-MM-dd");
-            saveFileDialog1.ShowDialog();
+            if (saveFileDialog1.ShowDialog() != DialogResult.OK) return;
             // An existing read-only file stops the export with a message before any stream is
             // opened.
             if (File.Exists(saveFileDialog1.FileName))
@@ -432,8 +439,8 @@ namespace BLL.Client
                 TotalScore = score * keywordsCount * tbdays * rate;
             }
             lbScores.Text = string.Format("所需积分：{0}", TotalScore);
-            // btnAddTime_Click compares this value with the user's Score, and the submit paths
-            // subtract it after a request.
+            // btnAddTime_Click compares this value with the user's Score, and the 优化 and 续期 path
+            // subtracts it after a request.
             return TotalScore;
         }
 
@@ -670,7 +677,7 @@ namespace BLL.Client
                 Action = action,
                 Days = days,
                 rate = rate,
-                List = this.KeywordsSelectRow
+                List = new List<get_keywords.Model>(this.KeywordsSelectRow)
             };
             Thread thread = new Thread(() => UpKeywords(upData));
             thread.Start();
@@ -708,17 +715,15 @@ namespace BLL.Client
                         DevExpress.XtraEditors.XtraMessageBox.Show("提交失败,请重试,如果词数较多,请分批提交", "提示");
                         return;
                     }
-                    // An error reply is shown, but the code below still charges and reloads.
+                    // An error reply is shown, but the code below still reloads.
                     if (getoDate.IsError)
                     {
                         DevExpress.XtraEditors.XtraMessageBox.Show(getoDate.Error, "提示");
                     }
                     InvokeVoid(() =>
                     {
-                        // Runs on the UI thread: Score drops by whatever RestScore computes from
-                        // the check boxes at that moment, then the same site and engine are
-                        // fetched again.
-                        BaseConfig.UserInfo.Score -= RestScore();
+                        // Runs on the UI thread: 停止 and 删除 cost nothing, so the score is left
+                        // as it is and the same site and engine are fetched again.
                         this.LoadingKeywords(_url, _searchEngineer);
                     });
                     ReLogin();
@@ -806,8 +811,8 @@ namespace BLL.Client
         private List<DataType.send_updatekeywords.Model> send_updatekeywords;
         /// <summary>
         /// Re-enables the buttons and clears the progress bar. If any ranks were collected, it
-        /// submits them with upData's action, days and rate, then charges and reloads as the direct
-        /// path does.
+        /// submits them with upData's action, days and rate, then charges unless the reply is an
+        /// error, and reloads as the direct path does.
         /// </summary>
         void _pp_Stoped(ParallelProcessor<get_keywords.Model> sender)
         {
@@ -838,7 +843,7 @@ namespace BLL.Client
                     }
                     InvokeVoid(() =>
                     {
-                        BaseConfig.UserInfo.Score -= RestScore();
+                        if (!getoDate.IsError) BaseConfig.UserInfo.Score -= RestScore();
                         this.LoadingKeywords(_url, _searchEngineer);
                     });
                     ReLogin();
@@ -940,9 +945,19 @@ namespace BLL.Client
             loading.SetText("正在" + action);
             loading.ShowLoading(this.FindForm());
             Keywords keywords = new Keywords();
-            // Days and rate go as 0. Unlike the other submit paths, no points are charged here and
-            // a null reply is passed over silently.
-            DataType.send_updatekeywords.Get getoDate = keywords.UpdateKeywordsStatus(BaseConfig.UserInfo, list, action, 0, 0);
+            // Days and rate go as 0. As with 停止, no points are charged here, and a null reply is
+            // passed over silently.
+            DataType.send_updatekeywords.Get getoDate;
+            try
+            {
+                getoDate = keywords.UpdateKeywordsStatus(BaseConfig.UserInfo, list, action, 0, 0);
+            }
+            catch (Exception ex)
+            {
+                loading.HideLoading(base.FindForm());
+                if (NetWorkErrorMessage("错误编号:537", ex)) return;
+                throw;
+            }
             if (getoDate != null && getoDate.IsError)
             {
                 XtraMessageBox.Show(getoDate.Error);

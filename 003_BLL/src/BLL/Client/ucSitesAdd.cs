@@ -284,16 +284,20 @@ namespace BLL.Client
                 else
                 {
                     XtraMessageBox.Show("提交失败,可能网络超时,请重试", "提示");
+                    loading.HideLoading(ParentForm);
+                    btnNext.Invoke(new ThreadStart(() => btnNext.Enabled = true));
+                    return;
                 }
 
-                // Reached both after a successful add and after a null result, because the null
-                // branch only shows a message and falls through.
+                // Reached only after a successful add.
                 thread.End(ParentForm, null);
             }
             catch (Exception ex)
             {
                 // Exceptions that NetWorkErrorMessage does not handle are rethrown with their
                 // original stack.
+                loading.HideLoading(ParentForm);
+                btnNext.Invoke(new ThreadStart(() => btnNext.Enabled = true));
                 if (!NetWorkErrorMessage("错误180", ex))
                 {
                     throw;
@@ -375,12 +379,27 @@ namespace BLL.Client
             Urls urls = new Urls();
             // Needs the site id that AddSite stored in linkLabel4.Tag, plus the user's SiteID from
             // the shared config.
-            DataType.send_bindurl.Get result = urls.BindUrl((BaseConfig.UserInfo.Username),
+            Loading loading = new Loading();
+            DataType.send_bindurl.Get result;
+            try
+            {
+                result = urls.BindUrl((BaseConfig.UserInfo.Username),
                                                             (BaseConfig.UserInfo.Password), new Guid(linkLabel4.Tag.ToString()), url, 
                 BaseConfig.UserInfo.SiteID);
+            }
+            catch (Exception ex)
+            {
+                loading.HideLoading(FindForm());
+                if (NetWorkErrorMessage("错误181", ex)) return;
+                throw;
+            }
 
-            Loading loading = new Loading();
             loading.HideLoading(FindForm());
+            if (result == null)
+            {
+                XtraMessageBox.Show("提交失败,可能网络超时,请重试", "提示");
+                return;
+            }
 
             // A failed bind shows the server's message and leaves step 2 showing so the user can
             // retry; success refreshes the login, returns to step 1 and opens the first main tab.
@@ -392,10 +411,13 @@ namespace BLL.Client
             else
             {
                 ReLogin();
-                pcStep2.Visible = false;
-                pcStep1.Visible = true;
-                DevExpress.XtraTab.XtraTabControl xtcMain = (ParentForm.Controls.Find("xtcMain", true)[0]) as DevExpress.XtraTab.XtraTabControl;
-                xtcMain.SelectedTabPageIndex = 0;
+                InvokeVoid(() =>
+                {
+                    pcStep2.Visible = false;
+                    pcStep1.Visible = true;
+                    DevExpress.XtraTab.XtraTabControl xtcMain = (ParentForm.Controls.Find("xtcMain", true)[0]) as DevExpress.XtraTab.XtraTabControl;
+                    xtcMain.SelectedTabPageIndex = 0;
+                });
             }
         }
 
