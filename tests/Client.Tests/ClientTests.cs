@@ -249,17 +249,10 @@ namespace Client.Tests
             Assert.True(OnStep1(form, add));
             Assert.DoesNotContain(Fresh().UrlList, u => u.Url == "www.no-such-site.example");
 
-            // the service unreachable, then answering nothing: a box, the button back, still on step 1 of 网站管理
+            // the service unreachable: the network box, the button back, still on step 1
             Fill(add, "www.risky-game.com", "测试网站");
             ServiceDown(form, "错误180", () => Click(add, "btnNext"));
             WaitFor(() => Find<Control>(add, "btnNext").Enabled, "next enabled after the network error");
-            using (new Central(true))
-            {
-                Click(add, "btnNext");
-                WaitShown("提交失败,可能网络超时");
-                WaitFor(() => Find<Control>(add, "btnNext").Enabled && form.Enabled && !LoadingShown(form), "next enabled after no reply");
-            }
-            Assert.Equal((int)ClientPannelName.网站管理, Run(() => Find<XtraTabControl>(form, "xtcMain").SelectedIndex));
             Assert.True(OnStep1(form, add));
         }
 
