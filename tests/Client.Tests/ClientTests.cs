@@ -417,6 +417,8 @@ namespace Client.Tests
             // 删除 with the service unreachable: the network box, the loading notice hidden, nothing deleted
             ServiceDown(form, "错误编号:537", () => Click(manager, "btnDel"));
             Assert.Contains(KeywordsOf(config.UserInfo), k => k.KeywordID == target.KeywordID);
+            // 优化 whose request cannot reach the service: the network box, the loading notice hidden
+            ServiceDown(form, "错误编号:619", () => Click(manager, "btnTask"));
             Click(manager, "btnTask");
             WaitShown("您确定要提交 优化 操作吗");
             WaitFor(() => Rows(manager).All(k => k.KeywordID != target.KeywordID), "reloaded after 优化");

@@ -852,6 +852,7 @@ namespace BLL.Client
             }
             catch (Exception ex)
             {
+                new Loading().HideLoading(base.FindForm());
                 if (NetWorkErrorMessage("错误编号:619", ex))
                 {
                     return;
