@@ -194,21 +194,13 @@ namespace BLL.Client
             }
             // Databind touches controls and the bound list, so from the worker thread it goes
             // through Invoke, which waits until the UI thread has finished binding.
-            ThreadStart bind = () =>
+            InvokeVoid(() =>
             {
                 _keywordsList.Clear();
                 _keywordsList.AddRange(keywordsList);
                 this._fullUrlList = fullUrlList;
                 this.Databind(this._keywordsList);
-            };
-            if (InvokeRequired)
-            {
-                Invoke(bind);
-            }
-            else
-            {
-                bind();
-            }
+            });
         }
 
         /// <summary>
