@@ -13,13 +13,13 @@ install() {
         DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $packages >/dev/null
     fi
     locale -a | grep -qi '^zh_CN.gbk$' || localedef -i zh_CN -f GBK zh_CN.GBK
-    # MariaDB: start it, then (re)create the database and user of 003_BLL/db/db.config and load the schema
+    # MariaDB: start it, then (re)create the database and user of BLL/db/db.config and load the schema
     mariadb-admin ping >/dev/null 2>&1 || service mariadb start >/dev/null
-    local cfg; cfg=$(grep -m1 '^[^#]' 003_BLL/db/db.config)
+    local cfg; cfg=$(grep -m1 '^[^#]' BLL/db/db.config)
     local db=$(sed 's/.*Database=\([^;]*\).*/\1/' <<<"$cfg") user=$(sed 's/.*User ID=\([^;]*\).*/\1/' <<<"$cfg") pass=$(sed 's/.*Password=\([^;]*\).*/\1/' <<<"$cfg")
     mariadb -e "DROP DATABASE IF EXISTS \`$db\`; CREATE DATABASE \`$db\` CHARACTER SET utf8mb4;
         CREATE OR REPLACE USER '$user'@'127.0.0.1' IDENTIFIED BY '$pass'; GRANT ALL ON \`$db\`.* TO '$user'@'127.0.0.1';"
-    mariadb --default-character-set=utf8mb4 "$db" < 003_BLL/db/schema.sql
+    mariadb --default-character-set=utf8mb4 "$db" < BLL/db/schema.sql
 }
 
 build() {
@@ -52,7 +52,7 @@ case "${1:-test}" in
         install
         build
         webstub
-        client=003_BLL/Start/bin/Start/Debug/net48/SeoClient.exe
+        client=BLL/Start/bin/Start/Debug/net48/SeoClient.exe
         if [ -n "${DISPLAY:-}" ]; then mono "$client" "${2:-demo}" "${3:-demo123}"; else xvfb-run -a mono "$client" "${2:-demo}" "${3:-demo123}"; fi
         ;;
 esac

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress WinForms editors (DevExpress.XtraEditors and its Controls, Mask and
-// Repository parts), written from the calls in 003_BLL/src/BLL/Client and built on System.Windows.Forms.
+// Repository parts), written from the calls in BLL/src/BLL/Client and built on System.Windows.Forms.
 using System;
 using System.Collections;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress WinForms grid (DevExpress.XtraGrid), written from the calls in
-// 003_BLL/src/BLL/Client/ucKeywordsManage.cs and built on System.Windows.Forms.DataGridView.
+// BLL/src/BLL/Client/ucKeywordsManage.cs and built on System.Windows.Forms.DataGridView.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress WinForms (DevExpress.Utils, DevExpress.Data, XtraBars.Alerter, XtraTab,
-// XtraLayout), written from the calls in 003_BLL/src/BLL/Client and built on System.Windows.Forms.
+// XtraLayout), written from the calls in BLL/src/BLL/Client and built on System.Windows.Forms.
 using System;
 using System.Collections;
 using System.Collections.Generic;

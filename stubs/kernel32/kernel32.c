@@ -1,6 +1,6 @@
 /* Stand-in for the two INI functions of Windows' kernel32.dll that Common.Ini imports
    (WritePrivateProfileStringA, GetPrivateProfileStringA), for running under Mono on Linux.
-   Built into libkernel32.so by 001_Common/Common.csproj; mapped by 001_Common/Common.dll.config.
+   Built into libkernel32.so by Common/Common.csproj; mapped by Common/Common.dll.config.
    Sections and keys match without regard to case; the first matching section is used. */
 #include <stdio.h>
 #include <stdlib.h>

@@ -12,7 +12,7 @@ using Xunit;
 namespace BLL.Tests
 {
     /// <summary>
-    /// Needs the MariaDB of 003_BLL/db/db.config with schema.sql loaded (./run.sh test does both).
+    /// Needs the MariaDB of BLL/db/db.config with schema.sql loaded (./run.sh test does both).
     /// </summary>
     public class StoreTests
     {

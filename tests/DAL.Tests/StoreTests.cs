@@ -8,7 +8,7 @@ using Xunit;
 namespace DAL.Tests
 {
     /// <summary>
-    /// Needs the MariaDB of 003_BLL/db/db.config with schema.sql loaded (./run.sh test does both).
+    /// Needs the MariaDB of BLL/db/db.config with schema.sql loaded (./run.sh test does both).
     /// </summary>
     public class StoreTests
     {
