@@ -18,7 +18,7 @@ namespace Common
             string tempStr = "";
             foreach (char c in str)
             {
-                if ((int)c >= 33 && (int)c <= 126)
+                if (c >= 33 && c <= 126)
                 {//字母和符号原样保留
                     tempStr += c.ToString();
                 }
@@ -41,7 +41,7 @@ namespace Common
             // false.
             for (int i = 0; i < strin.Length; i++)
             {
-                char tt = strin.Substring(i, 1).ToCharArray()[0];
+                char tt = strin[i];
 
                 if (tt <= 'z' && tt >= 'a')
                 {
@@ -76,13 +76,12 @@ namespace Common
             {
                 return "";
             }
-            byte[] array = new byte[2];
             // The bytes come from the system ANSI code page, so the result depends on that
             // setting.
-            array = System.Text.Encoding.Default.GetBytes(c);
+            byte[] array = System.Text.Encoding.Default.GetBytes(c);
             if (array.Length < 2) return "*";
             // Byte values are unsigned, so bytes 0xB0 and 0xA1 give 0xB0A1, which maps to "a".
-            int i = (short)(array[0] - '\0') * 256 + ((short)(array[1] - '\0'));
+            int i = array[0] * 256 + array[1];
             // Each test checks only an upper bound, so the bounds must stay in ascending order.
             if (i < 0xB0A1) return "*";
             if (i < 0xB0C5) return "a";

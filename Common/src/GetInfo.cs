@@ -62,7 +62,7 @@ namespace Common
                     // kept and the error is logged.
                     if ((bool)mo["IPEnabled"]) //当实例对应的物理适配器支持TCP/IP协议时，为true
                     {
-                        mcInfo = (string)mo["MacAddress"].ToString();
+                        mcInfo = mo["MacAddress"].ToString();
                     }
                     mo.Dispose();
                 }

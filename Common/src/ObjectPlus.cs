@@ -58,9 +58,9 @@ namespace Common
             ArrayList list = new ArrayList();
             // Unboxing to int throws for enums whose underlying type is not int. Each item shows
             // the name and holds the number as text.
-            foreach (int knights in Enum.GetValues(enumType))
+            foreach (int value in Enum.GetValues(enumType))
             {
-                System.Web.UI.WebControls.ListItem item = new System.Web.UI.WebControls.ListItem(Enum.GetName(enumType, knights), knights.ToString());
+                System.Web.UI.WebControls.ListItem item = new System.Web.UI.WebControls.ListItem(Enum.GetName(enumType, value), value.ToString());
                 list.Add(item);
             }
             return list;

@@ -24,9 +24,9 @@ namespace Common
         /// 获取字符串Str
         /// </summary>
         /// <param name="list">传入list</param>
-        /// <param name="speater">分割符</param>
+        /// <param name="separator">分割符</param>
         /// <returns>将集合列表内容转换字符串</returns>
-        public static string GetArrayStr(List<string> list, string speater)
+        public static string GetArrayStr(List<string> list, string separator)
         {
             StringBuilder strArray = new StringBuilder();
             for (int i = 0; i < list.Count; i++)
@@ -38,7 +38,7 @@ namespace Common
                 else
                 {
                     strArray.Append(list[i]);
-                    strArray.Append(speater);
+                    strArray.Append(separator);
                 }
             }
             return strArray.ToString();
@@ -100,16 +100,12 @@ namespace Common
         /// <returns>返回新的字符串</returns>
         public static string Left(string str, int length, string endstr)
         {
-            string Outstr = "";
-            if (Outstr.Equals(""))
+            string Outstr = str.Trim();
+            if (!IsNotNull(endstr)) endstr = "…";
+            if (str.Length > length && length > 0)
             {
-                Outstr = str.Trim();
-                if (!IsNotNull(endstr)) endstr = "…";
-                if (str.Length > length && length > 0)
-                {
-                    Outstr = str.Substring(0, Math.Max(0, length - endstr.Length));
-                    Outstr += endstr;
-                }
+                Outstr = str.Substring(0, Math.Max(0, length - endstr.Length));
+                Outstr += endstr;
             }
             return Outstr;
         }
@@ -364,15 +360,15 @@ namespace Common
                             //有“,”，估计多个代理。取第一个不是内网的IP。  
                             Result = Result.Replace(" ", "").Replace("'", "");
                             
-                            string[] temparyip = Result.Split(",;".ToCharArray());
-                            for (int i = 0; i < temparyip.Length; i++)
+                            string[] ips = Result.Split(",;".ToCharArray());
+                            for (int i = 0; i < ips.Length; i++)
                             {
-                                if (IsIPAddress(temparyip[i])
-                                    && temparyip[i].Substring(0, 3) != "10."
-                                    && temparyip[i].Substring(0, 7) != "192.168"
-                                    && temparyip[i].Substring(0, 7) != "172.16.")
+                                if (IsIPAddress(ips[i])
+                                    && ips[i].Substring(0, 3) != "10."
+                                    && ips[i].Substring(0, 7) != "192.168"
+                                    && ips[i].Substring(0, 7) != "172.16.")
                                 {
-                                    return temparyip[i];    //找到不是内网的地址  
+                                    return ips[i];    //找到不是内网的地址  
                                 }
                             }
                             Result = null;        //全是内网地址，取IP
@@ -398,17 +394,17 @@ namespace Common
         /// <summary>
         /// 判断是否是IPv4格式   
         /// </summary>
-        /// <param name="str1"></param>
+        /// <param name="ip"></param>
         /// <returns></returns>
-        public static bool IsIPAddress(string str1)
+        public static bool IsIPAddress(string ip)
         {
-            if (str1 == null || str1 == string.Empty || str1.Length < 7 || str1.Length > 15) return false;
+            if (ip == null || ip == string.Empty || ip.Length < 7 || ip.Length > 15) return false;
 
             string regformat = @"^\d{1,3}[\.]\d{1,3}[\.]\d{1,3}[\.]\d{1,3}$";
 
             Regex regex = new Regex(regformat, RegexOptions.IgnoreCase);
 
-            return regex.IsMatch(str1);
+            return regex.IsMatch(ip);
         }
 
         /// <summary>
@@ -452,21 +448,15 @@ namespace Common
         {
 
             var b = System.Text.Encoding.Unicode.GetBytes(c.ToString());
-            var s = Convert.ToInt32((b[1]));
-            var s2 = Convert.ToInt32((b[0]));
-            var i = s * 256 + s2;
+            var i = b[1] * 256 + b[0];
             if (i >= 65281 && i <= 65374)
             {
-                var i2 = i - 65248;
-                var b2 = Convert.ToByte(i2);
-                b[0] = b2;
+                b[0] = Convert.ToByte(i - 65248);
                 b[1] = 0;
             }
             else if (i == 12288)//全角空格
             {
-                var i2 = 32;
-                var b2 = Convert.ToByte(i2);
-                b[0] = b2;
+                b[0] = 32;
                 b[1] = 0;
             }
             else
