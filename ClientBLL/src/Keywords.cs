@@ -185,8 +185,7 @@ namespace ClientBLL
             send.Url = Common.RequestPlus.GetRootUrl(Url);
             send.Version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
             send.ClientType = Config.Instance.ClientType;
-            string Url1 = "http://www." + send.Url;
-            send.PageTitle = UrlHelper.GetTitle(Url1);
+            send.PageTitle = UrlHelper.GetTitle("http://www." + send.Url);
             send.ModelList = list;
             send.SearchEngine = SearchEngine;
             string jsonData = Newtonsoft.Json.JsonConvert.SerializeObject(send, Newtonsoft.Json.Formatting.Indented);
@@ -206,8 +205,7 @@ namespace ClientBLL
             send.UserName = userInfo.Username;
             send.Password = userInfo.Password;
             send.Url = Common.RequestPlus.GetRootUrl(Url);
-            string Url1 = "http://www." + send.Url;
-            send.PageTitle = UrlHelper.GetTitle(Url1);
+            send.PageTitle = UrlHelper.GetTitle("http://www." + send.Url);
             send.ModelList = list;
             send.IsUrlTask = true;
             send.SearchEngine = SearchEngine;

@@ -81,7 +81,7 @@ namespace ClientBLL
                 case Common.EngineName.谷歌:
                     // Google and Sogou ask for 100 results with num=100. Soso, Youdao and Bing get
                     // exactly the same address as GetSearchUrl.
-                    searchURL = "http://www.google.com.hk/search?q=" + HttpUtility.UrlEncode(keyword) + "&hl=zh-CN&num=100"; ;
+                    searchURL = "http://www.google.com.hk/search?q=" + HttpUtility.UrlEncode(keyword) + "&hl=zh-CN&num=100";
                     break;
                 case Common.EngineName.搜狗:
                     searchURL = "http://www.sogou.com/web?query=" + HttpUtility.UrlEncode(keyword, System.Text.Encoding.Default) + "&num=100";
@@ -128,18 +128,18 @@ namespace ClientBLL
             request.MaximumAutomaticRedirections = 5;
             try
             {
-                Common.IdentifyEncoding IE = new Common.IdentifyEncoding();
+                Common.IdentifyEncoding identifyEncoding = new Common.IdentifyEncoding();
                 byte[] buffer = request.GetBytes();
                 // The charset comes from Common.IdentifyEncoding run on the raw bytes. An unknown
                 // name makes Encoding.GetEncoding throw, which ends as an empty title.
-                Encoding encoding = Encoding.GetEncoding(IE.GetEncodingName(buffer));
+                Encoding encoding = Encoding.GetEncoding(identifyEncoding.GetEncodingName(buffer));
                 string htmlcontent = encoding.GetString(buffer);
                 HtmlAgilityPack.HtmlDocument doc = new HtmlAgilityPack.HtmlDocument();
                 doc.LoadHtml(htmlcontent);
-                HtmlNode cache = doc.DocumentNode.SelectSingleNode("//title");
-                if (cache != null)
+                HtmlNode titleNode = doc.DocumentNode.SelectSingleNode("//title");
+                if (titleNode != null)
                 {
-                    title = cache.InnerText.Trim();
+                    title = titleNode.InnerText.Trim();
                 }
             }
             catch
@@ -175,12 +175,12 @@ namespace ClientBLL
             {
                 // Both the root and each href are lower-cased, so LinkUrl is always stored in
                 // lower case.
-                string RootURl = Common.RequestPlus.GetRootUrl(url).ToLower();
+                string rootUrl = Common.RequestPlus.GetRootUrl(url).ToLower();
                 for (int i = 0; i < nodelist.Count; i++)
                 {
                     HtmlAgilityPack.HtmlNode node = nodelist[i];
                     string linkURL = node.Attributes["href"].Value.ToLower();
-                    if (node != null && Common.RequestPlus.IsMatchRootUrl(node, RootURl, KeyType, PageTitle))
+                    if (node != null && Common.RequestPlus.IsMatchRootUrl(node, rootUrl, KeyType, PageTitle))
                     {
                         // Rank is the link's position among the XPath matches on this page. The
                         // third candidate gives 3. When no link matches, Rank stays 0 while
