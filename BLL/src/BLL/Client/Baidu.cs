@@ -93,8 +93,7 @@ namespace BLL.Client
             DateTime shottime = DateTime.MinValue;
             string SearchUrl = string.Format("{0}/s?wd={1}", BLL.Baidu.GetBaiduUrl(), url);
             {
-                HttpClient hc;
-                hc = new HttpClient(SearchUrl);
+                HttpClient hc = new HttpClient(SearchUrl);
                 HtmlAgilityPack.HtmlDocument xdoc = new HtmlAgilityPack.HtmlDocument();
                 xdoc.LoadHtml(hc.GetString());
                 HtmlNode xnode = xdoc.DocumentNode.SelectSingleNode("//span[@class='g']");
@@ -122,9 +121,7 @@ namespace BLL.Client
 
         public int GetResultNum(string html)
         {
-            int count = 0;
-
-            count = UrlHelper.GetResultNum(html, _RegexResult);
+            int count = UrlHelper.GetResultNum(html, _RegexResult);
             return count;
         }
     }

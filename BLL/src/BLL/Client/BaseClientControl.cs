@@ -29,7 +29,7 @@ namespace BLL.Client
         /// Static, so every panel shares one lock, and concurrent ReLogin calls from any panel send
         /// their login requests one at a time.
         /// </summary>
-        private static object _object = new object();
+        private static object _loginLock = new object();
 
         /// <summary>
         /// FindControl 用于重新刷新页面内容
@@ -62,10 +62,10 @@ namespace BLL.Client
                     var method = type.GetMethod("FindControl");
                     if (method != null)
                     {
-                        var t = method.Invoke(this.ParentForm, new object[] { controlType, controlName });
-                        if (t != null)
+                        var found = method.Invoke(this.ParentForm, new object[] { controlType, controlName });
+                        if (found != null)
                         {
-                            control = t as BaseClientControl;
+                            control = found as BaseClientControl;
                         }
                     }
                 }
@@ -132,7 +132,7 @@ namespace BLL.Client
             loading.ShowLoading(this.FindForm());
             try
             {
-                lock (_object)
+                lock (_loginLock)
                 {
                     loading.SetText("数据请求中...");
                     User user = new User();

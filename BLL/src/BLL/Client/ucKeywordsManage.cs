@@ -215,16 +215,8 @@ namespace BLL.Client
             {
                 if (list != _keywordsList) list.Remove(keyModel);
             }
-            if (_keywordsList.Count != list.Count)
-            {
-                bs_keywords.DataSource = list;
-                bs_keywords.ResetBindings(false);
-            }
-            else
-            {
-                bs_keywords.DataSource = list;
-                bs_keywords.ResetBindings(false);
-            }
+            bs_keywords.DataSource = list;
+            bs_keywords.ResetBindings(false);
             gvKeywords.RefreshData();
             // Both filter boxes are rebuilt on every bind and reset to their first items, 子域名 and
             // 排名区间, which the filter handlers treat as "no filter".
@@ -245,8 +237,7 @@ namespace BLL.Client
                 {
                     int start = i * 10 + 1;
                     int end = i * 10 + 10;
-                    string key = "";
-                    key = string.Format("{0} - {1}", start, end);
+                    string key = string.Format("{0} - {1}", start, end);
                     if (keyword.CurrentRanking >= start && keyword.CurrentRanking <= end && !keyRanks.Contains(key))
                     {
                         keyRanks.Add(key);
@@ -288,20 +279,20 @@ namespace BLL.Client
         /// Writes the view's column captions and cell values as tab-separated lines in GB2312 under
         /// an .xls name; it takes any GridView and reads no instance state.
         /// </summary>
-        public static void ExportDataGridViewToExcel(GridView dataGridview1)
+        public static void ExportDataGridViewToExcel(GridView gridView)
         {
-            SaveFileDialog saveFileDialog1 = new SaveFileDialog();
-            saveFileDialog1.Filter = "Execl files (*.xls)|*.xls";
-            saveFileDialog1.FilterIndex = 0;
-            saveFileDialog1.RestoreDirectory = true;
-            saveFileDialog1.Title = "导出Excel文件到";
-            saveFileDialog1.FileName = DateTime.Now.ToString("关键词yyyy-MM-dd");
-            if (saveFileDialog1.ShowDialog() != DialogResult.OK) return;
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter = "Execl files (*.xls)|*.xls";
+            saveFileDialog.FilterIndex = 0;
+            saveFileDialog.RestoreDirectory = true;
+            saveFileDialog.Title = "导出Excel文件到";
+            saveFileDialog.FileName = DateTime.Now.ToString("关键词yyyy-MM-dd");
+            if (saveFileDialog.ShowDialog() != DialogResult.OK) return;
             // An existing read-only file stops the export with a message before any stream is
             // opened.
-            if (File.Exists(saveFileDialog1.FileName))
+            if (File.Exists(saveFileDialog.FileName))
             {
-                FileInfo fileInfoName = new FileInfo(saveFileDialog1.FileName);
+                FileInfo fileInfoName = new FileInfo(saveFileDialog.FileName);
                 if (fileInfoName.IsReadOnly)
                 {
                     DevExpress.XtraEditors.XtraMessageBox.Show("文件已经被其他程序占用打开,请先关闭当前文件", "提示");
@@ -313,40 +304,40 @@ namespace BLL.Client
             string strLine = "";
             try
             {
-                fs = new FileStream(saveFileDialog1.FileName, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
+                fs = new FileStream(saveFileDialog.FileName, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
                 streamWriter = new StreamWriter(fs, System.Text.Encoding.GetEncoding("gb2312"));
                 //表头
 
-                for (int i = 0; i < dataGridview1.Columns.Count; i++)
+                for (int i = 0; i < gridView.Columns.Count; i++)
                 {
                     // A tab goes before every column but the first, so each line has exactly
                     // Columns.Count fields.
                     if (i > 0)
                         strLine += "\t";
-                    strLine += dataGridview1.Columns[i].Caption;
+                    strLine += gridView.Columns[i].Caption;
                 }
                 streamWriter.WriteLine(strLine);
 
                 //内容 
-                for (int k = 0; k < dataGridview1.DataRowCount; k++)
+                for (int k = 0; k < gridView.DataRowCount; k++)
                 {
                     string strValue = "";
-                    for (int j = 0; j < dataGridview1.Columns.Count; j++)
+                    for (int j = 0; j < gridView.Columns.Count; j++)
                     {
                         if (j > 0)
                             strValue += "\t";
                         // KeywordType1 is the unbound status column whose cell holds an image, so
                         // the model's KeywordType value is written instead; every other column
                         // writes its cell value.
-                        if (dataGridview1.Columns[j].FieldName=="KeywordType1")
+                        if (gridView.Columns[j].FieldName=="KeywordType1")
                         {
-                            strValue += ((DataType.get_keywords.Model)(dataGridview1.GetRow(k))).KeywordType;
+                            strValue += ((DataType.get_keywords.Model)(gridView.GetRow(k))).KeywordType;
                         }
                         else
                         {
                             // k serves as the row handle; with grouping off, data rows have
                             // handles 0 to DataRowCount - 1 in on-screen order.
-                            strValue += dataGridview1.GetRowCellValue(k, dataGridview1.Columns[j]);
+                            strValue += gridView.GetRowCellValue(k, gridView.Columns[j]);
                         }
                     }
                     streamWriter.WriteLine(strValue);
@@ -494,7 +485,7 @@ namespace BLL.Client
         {
             // Returns false if any selected row breaks the rule for the action. The loop never
             // stops early, so every row still gets its removal check.
-            bool flag = true;
+            bool allowed = true;
             // Iterates over a copy because rows may be removed from KeywordsSelectRow inside the
             // loop.
             List<get_keywords.Model> TempKeywordsSelectRow = new List<get_keywords.Model>();
@@ -507,7 +498,7 @@ namespace BLL.Client
                     case Common.UpdateKeywordsAction.续期:
                         if (model.KeywordType != KeywordsType.正在优化)
                         {
-                            flag = false;
+                            allowed = false;
                         }
                         break;
 
@@ -515,7 +506,7 @@ namespace BLL.Client
                     case Common.UpdateKeywordsAction.优化:
                         if (model.KeywordType == KeywordsType.正在优化)
                         {
-                            flag = false;
+                            allowed = false;
                         }
                         break;
 
@@ -525,7 +516,7 @@ namespace BLL.Client
                     case Common.UpdateKeywordsAction.停止:
                         if (model.KeywordType != KeywordsType.正在优化)
                         {
-                            flag = false;
+                            allowed = false;
                             if (model.KeywordType == KeywordsType.停止优化)
                             {
                                 KeywordsSelectRow.Remove(model);
@@ -538,7 +529,7 @@ namespace BLL.Client
                     case Common.UpdateKeywordsAction.删除:
                         if (model.KeywordType != KeywordsType.停止优化)
                         {
-                            flag = false;
+                            allowed = false;
                             if (model.IsDel)
                             {
                                 KeywordsSelectRow.Remove(model);
@@ -547,7 +538,7 @@ namespace BLL.Client
                         break;
                 }
             }
-            return flag;
+            return allowed;
         }
 
         /// <summary>
@@ -583,8 +574,8 @@ namespace BLL.Client
                         break;
                 }
             }
-            bool flag = CheckKeywordsAction(action);
-            if (!flag)
+            bool allowed = CheckKeywordsAction(action);
+            if (!allowed)
             {
                 switch (action)
                 {
@@ -600,11 +591,11 @@ namespace BLL.Client
                         XtraMessageBox.Show("只能停止优化中的词,继续操作将停止", "提示");
                         // Only the 停止 warning lets the action go on, using the rows
                         // CheckKeywordsAction left in KeywordsSelectRow.
-                        flag = true;
+                        allowed = true;
                         break;
                 }
             }
-            if (flag == false) return;
+            if (allowed == false) return;
             int rate = Convert.ToInt32(cbRate.SelectedItem);
             // Checked after validation because CheckKeywordsAction may have emptied the selection.
             if (KeywordsSelectRow.Count <= 0)
@@ -699,18 +690,18 @@ namespace BLL.Client
                 try
                 {
                     // Days and rate are sent as captured, with 0 days for 停止.
-                    DataType.send_updatekeywords.Get getoDate = keywords.UpdateKeywordsStatus(BaseConfig.UserInfo, list, upData.Action, upData.Days, upData.rate);
+                    DataType.send_updatekeywords.Get reply = keywords.UpdateKeywordsStatus(BaseConfig.UserInfo, list, upData.Action, upData.Days, upData.rate);
                     // A null result shows a retry message and ends the method without charging
                     // points or reloading.
-                    if (getoDate == null)
+                    if (reply == null)
                     {
                         DevExpress.XtraEditors.XtraMessageBox.Show("提交失败,请重试,如果词数较多,请分批提交", "提示");
                         return;
                     }
                     // An error reply is shown, but the code below still reloads.
-                    if (getoDate.IsError)
+                    if (reply.IsError)
                     {
-                        DevExpress.XtraEditors.XtraMessageBox.Show(getoDate.Error, "提示");
+                        DevExpress.XtraEditors.XtraMessageBox.Show(reply.Error, "提示");
                     }
                     InvokeVoid(() =>
                     {
@@ -734,28 +725,28 @@ namespace BLL.Client
             {
                 loading.SetText("正在" + upData.Action + "操作<br>验证关键词中");
                 // ConcurrencyLevel is 5 for more than 10 keywords and 2 otherwise.
-                ParallelProcessor<get_keywords.Model> _pp = new ParallelProcessor<get_keywords.Model>(100);
+                ParallelProcessor<get_keywords.Model> processor = new ParallelProcessor<get_keywords.Model>(100);
                 if (upData.List.Count > 10)
                 {
-                    _pp.ConcurrencyLevel = 5;
+                    processor.ConcurrencyLevel = 5;
                 }
                 else
                 {
-                    _pp.ConcurrencyLevel = 2;
+                    processor.ConcurrencyLevel = 2;
                 }
                 // The handlers are attached before Start so that the Started handler can fill the
                 // queue and the Stoped handler can send the request.
-                _pp.Started += new ParallelProcessor<get_keywords.Model>.StartedEventHandler(_pp_Started);
-                _pp.Process += new ParallelProcessor<get_keywords.Model>.ProcessEventHandler(_pp_Process);
-                _pp.Stoped += new ParallelProcessor<get_keywords.Model>.StopedEventHandler(_pp_Stoped);
-                _pp.Start();
+                processor.Started += new ParallelProcessor<get_keywords.Model>.StartedEventHandler(processor_Started);
+                processor.Process += new ParallelProcessor<get_keywords.Model>.ProcessEventHandler(processor_Process);
+                processor.Stoped += new ParallelProcessor<get_keywords.Model>.StopedEventHandler(processor_Stoped);
+                processor.Start();
             }
         }
         /// <summary>
         /// Enables or disables all five action buttons together, marshalling to the UI thread when
         /// called from a ParallelProcessor callback.
         /// </summary>
-        private void SetButtonStstus(bool status)
+        private void SetButtonStatus(bool status)
         {
             if (InvokeRequired)
             {
@@ -781,9 +772,9 @@ namespace BLL.Client
         /// Locks the action buttons, creates a fresh result list, sizes the progress bar to the
         /// keyword count, queues every keyword from upData, then calls SetAllDataEnqueued.
         /// </summary>
-        void _pp_Started(ParallelProcessor<get_keywords.Model> sender)
+        void processor_Started(ParallelProcessor<get_keywords.Model> sender)
         {
-            SetButtonStstus(false);
+            SetButtonStatus(false);
             // A new list for each run keeps results from an earlier run out of this request.
             send_updatekeywords = new List<DataType.send_updatekeywords.Model>();
             Invoke(new ThreadStart(() =>
@@ -797,7 +788,7 @@ namespace BLL.Client
             sender.SetAllDataEnqueued();
         }
         /// <summary>
-        /// Filled by _pp_Process under lock(this) and read by _pp_Stoped; it gets one entry per
+        /// Filled by processor_Process under lock(this) and read by processor_Stoped; it gets one entry per
         /// keyword whose check did not throw.
         /// </summary>
         private List<DataType.send_updatekeywords.Model> send_updatekeywords;
@@ -806,12 +797,12 @@ namespace BLL.Client
         /// submits them with upData's action, days and rate, then charges unless the reply is an
         /// error, and reloads as the direct path does.
         /// </summary>
-        void _pp_Stoped(ParallelProcessor<get_keywords.Model> sender)
+        void processor_Stoped(ParallelProcessor<get_keywords.Model> sender)
         {
             try
             {
                 Loading loading = new Loading();
-                SetButtonStstus(true);
+                SetButtonStatus(true);
                 Invoke(new ThreadStart(() =>
                 {
                     this.pb_updatekey.Maximum = 0;
@@ -822,20 +813,20 @@ namespace BLL.Client
                 {
                     loading.SetText("正在提交" + upData.Action + "内容");
                     Keywords keywords = new Keywords();
-                    DataType.send_updatekeywords.Get getoDate = keywords.UpdateKeywordsStatus(BaseConfig.UserInfo, send_updatekeywords, upData.Action, upData.Days, upData.rate);
+                    DataType.send_updatekeywords.Get reply = keywords.UpdateKeywordsStatus(BaseConfig.UserInfo, send_updatekeywords, upData.Action, upData.Days, upData.rate);
                     loading.HideLoading(base.FindForm());
-                    if (getoDate == null)
+                    if (reply == null)
                     {
                         DevExpress.XtraEditors.XtraMessageBox.Show("提交失败,请重试,如果词数较多,请分批提交", "提示");
                         return;
                     }
-                    if (getoDate.IsError)
+                    if (reply.IsError)
                     {
-                        DevExpress.XtraEditors.XtraMessageBox.Show(getoDate.Error, "提示");
+                        DevExpress.XtraEditors.XtraMessageBox.Show(reply.Error, "提示");
                     }
                     InvokeVoid(() =>
                     {
-                        if (!getoDate.IsError) BaseConfig.UserInfo.Score -= RestScore();
+                        if (!reply.IsError) BaseConfig.UserInfo.Score -= RestScore();
                         this.LoadingKeywords(_url, _searchEngineer);
                     });
                     ReLogin();
@@ -858,7 +849,7 @@ namespace BLL.Client
         /// keyword on the root of its FullUrl as an ordinary keyword, then records the keyword ID
         /// and rank.
         /// </summary>
-        void _pp_Process(ParallelProcessor<get_keywords.Model> sender, get_keywords.Model data)
+        void processor_Process(ParallelProcessor<get_keywords.Model> sender, get_keywords.Model data)
         {
             try
             {
@@ -940,10 +931,10 @@ namespace BLL.Client
             Keywords keywords = new Keywords();
             // Days and rate go as 0. As with 停止, no points are charged here, and a null reply is
             // passed over silently.
-            DataType.send_updatekeywords.Get getoDate;
+            DataType.send_updatekeywords.Get reply;
             try
             {
-                getoDate = keywords.UpdateKeywordsStatus(BaseConfig.UserInfo, list, action, 0, 0);
+                reply = keywords.UpdateKeywordsStatus(BaseConfig.UserInfo, list, action, 0, 0);
             }
             catch (Exception ex)
             {
@@ -951,9 +942,9 @@ namespace BLL.Client
                 if (NetWorkErrorMessage("错误编号:537", ex)) return;
                 throw;
             }
-            if (getoDate != null && getoDate.IsError)
+            if (reply != null && reply.IsError)
             {
-                XtraMessageBox.Show(getoDate.Error);
+                XtraMessageBox.Show(reply.Error);
             }
             loading.HideLoading(base.FindForm());
             // Reloads from this worker thread; LoadingKeywords starts another thread for the
@@ -1137,7 +1128,7 @@ namespace BLL.Client
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void button4_Click(object sender, EventArgs e)
+        private void btnRefresh_Click(object sender, EventArgs e)
         {
             // Repeats the last fetch; before any load the URL is empty and nothing happens.
             if (KeywordsType == Common.KeywordsType.案例查询) return;
@@ -1213,7 +1204,7 @@ namespace BLL.Client
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void gridView1_CustomDrawRowIndicator(object sender, RowIndicatorCustomDrawEventArgs e)
+        private void gvKeywords_CustomDrawRowIndicator(object sender, RowIndicatorCustomDrawEventArgs e)
         {
             // Row handles start at 0, so the indicator shows 1-based numbers; negative handles are
             // skipped.
@@ -1229,7 +1220,7 @@ namespace BLL.Client
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void gridView1_RowCellClick(object sender, RowCellClickEventArgs e)
+        private void gvKeywords_RowCellClick(object sender, RowCellClickEventArgs e)
         {
             // Negative handles are not data rows and are ignored.
             if (e.RowHandle < 0) return;
@@ -1248,9 +1239,8 @@ namespace BLL.Client
                     get_keywords.Model model = gvKeywords.GetRow(e.RowHandle) as get_keywords.Model;
                     if (model == null) return;
                     string keyword = model.Keyword;
-                    int corretRanking = model.CurrentRanking;
-                    string url = "http://www.baidu.com";
-                    url = UrlHelper.GetSearchUrlOfMaxRank(keyword, this.cbSearchEngeer.Text, corretRanking);
+                    int currentRanking = model.CurrentRanking;
+                    string url = UrlHelper.GetSearchUrlOfMaxRank(keyword, this.cbSearchEngeer.Text, currentRanking);
                     if (!string.IsNullOrEmpty(url))
                     {
                         UIPlus.LinkUrl(url);
@@ -1308,7 +1298,7 @@ namespace BLL.Client
                     gvKeywords.SetRowCellValue(rowHandle, UpdatekeyRank, "更新中");
                 }
                 Baidu bBll = new Baidu();
-                // Unlike the batch check in _pp_Process, this one uses the keyword's full URL, its
+                // Unlike the batch check in processor_Process, this one uses the keyword's full URL, its
                 // own KeywordClass and its page title.
                 Model.Client.KeywordRankInfo rankinfo = bBll.GetRankInfo(keyModel.Keyword, keyModel.FullUrl, keyModel.KeywordClass, keyModel.PageTitle);
 
@@ -1875,7 +1865,7 @@ namespace BLL.Client
             this.btnRefresh.Size = new System.Drawing.Size(53, 23);
             this.btnRefresh.TabIndex = 9;
             this.btnRefresh.Text = "刷新";
-            this.btnRefresh.Click += new System.EventHandler(this.button4_Click);
+            this.btnRefresh.Click += new System.EventHandler(this.btnRefresh_Click);
             // 
             // btnDel
             // 
@@ -1984,8 +1974,8 @@ namespace BLL.Client
             this.gvKeywords.OptionsView.EnableAppearanceEvenRow = true;
             this.gvKeywords.OptionsView.EnableAppearanceOddRow = true;
             this.gvKeywords.OptionsView.ShowGroupPanel = false;
-            this.gvKeywords.RowCellClick += new DevExpress.XtraGrid.Views.Grid.RowCellClickEventHandler(this.gridView1_RowCellClick);
-            this.gvKeywords.CustomDrawRowIndicator += new DevExpress.XtraGrid.Views.Grid.RowIndicatorCustomDrawEventHandler(this.gridView1_CustomDrawRowIndicator);
+            this.gvKeywords.RowCellClick += new DevExpress.XtraGrid.Views.Grid.RowCellClickEventHandler(this.gvKeywords_RowCellClick);
+            this.gvKeywords.CustomDrawRowIndicator += new DevExpress.XtraGrid.Views.Grid.RowIndicatorCustomDrawEventHandler(this.gvKeywords_CustomDrawRowIndicator);
             this.gvKeywords.RowCellStyle += new DevExpress.XtraGrid.Views.Grid.RowCellStyleEventHandler(this.gvKeywords_RowCellStyle);
             this.gvKeywords.CustomColumnSort += new DevExpress.XtraGrid.Views.Base.CustomColumnSortEventHandler(this.gvKeywords_CustomColumnSort);
             this.gvKeywords.CustomUnboundColumnData += new DevExpress.XtraGrid.Views.Base.CustomColumnDataEventHandler(this.gvKeywords_CustomUnboundColumnData);
@@ -2409,7 +2399,7 @@ namespace BLL.Client
         private DevExpress.XtraLayout.LayoutControlItem layoutControlItem3;
         private DevExpress.XtraLayout.LayoutControlItem layoutControlItem5;
         /// <summary>
-        /// Step is 1: _pp_Started sets Maximum to the keyword count, and _pp_Process steps once for
+        /// Step is 1: processor_Started sets Maximum to the keyword count, and processor_Process steps once for
         /// each finished check.
         /// </summary>
         private System.Windows.Forms.ProgressBar pb_updatekey;

@@ -28,42 +28,10 @@ namespace BLL.Client
     {
         #region 委托
         public delegate void AddedDelegate(object sender, EventArgs e);
-        private AddedDelegate hf = null;
         /// <summary>
         /// 网站添加之后触发
         /// </summary>
-        public event AddedDelegate OnAdded
-        {
-            // Reads the current invocation list, builds a combined one and stores it only if the
-            // field still holds what was read. If another thread changed it in between, the loop
-            // retries, so two subscribers added at once never overwrite each other.
-            add
-            {
-                AddedDelegate hfOld;
-                AddedDelegate hfWas;
-                do
-                {
-                    hfOld = this.hf;
-                    AddedDelegate hfNew = (AddedDelegate)Delegate.Combine(hfOld, value);
-                    hfWas = System.Threading.Interlocked.CompareExchange<AddedDelegate>(ref this.hf, hfNew, hfOld);
-                }
-                while (hfWas != hfOld);
-            }
-            // Same retry loop as add, but removes the handler; removing one that was never added
-            // leaves the list unchanged.
-            remove
-            {
-                AddedDelegate hfOld;
-                AddedDelegate hfWas;
-                do
-                {
-                    hfOld = this.hf;
-                    AddedDelegate hfNew = (AddedDelegate)Delegate.Remove(hfOld, value);
-                    hfWas = System.Threading.Interlocked.CompareExchange<AddedDelegate>(ref this.hf, hfNew, hfOld);
-                }
-                while (hfWas != hfOld);
-            }
-        } 
+        public event AddedDelegate OnAdded;
         #endregion
 
         /// <summary>
@@ -193,8 +161,8 @@ namespace BLL.Client
             var loading = new Loading();
             loading.ShowLoading(ParentForm);
             loading.SetText("尝试请求网站中...");
-            var thenUrl = tbxUrl.Text.Trim().ToLower();
-            if (!CheckUrl(thenUrl))
+            var url = tbxUrl.Text.Trim().ToLower();
+            if (!CheckUrl(url))
             {
                 loading.HideLoading(ParentForm);
                 btnNext.Invoke(new ThreadStart(() =>
@@ -202,7 +170,7 @@ namespace BLL.Client
                     btnNext.Enabled = true;
                     tbxUrl.Focus();
                 }));
-                XtraMessageBox.Show(RequestPlus.GetHttpWWWUrl(thenUrl) + "\r\n为了便于优化和提高效果,请确认输入的网址正确,并且根域名或带www的网址可以正常打开.例:www.abc.com\r\n本软件已经添加常用的域名后缀,如果是比较冷门的域名后缀,请联系客服添加", "提示");
+                XtraMessageBox.Show(RequestPlus.GetHttpWWWUrl(url) + "\r\n为了便于优化和提高效果,请确认输入的网址正确,并且根域名或带www的网址可以正常打开.例:www.abc.com\r\n本软件已经添加常用的域名后缀,如果是比较冷门的域名后缀,请联系客服添加", "提示");
                 return;
             }
 
@@ -212,7 +180,7 @@ namespace BLL.Client
             // on step 1.
             if (BaseConfig.UserInfo.UserLevel == UserLevel.免费用户)
             {
-                if (SiteSafe.IsPhish(thenUrl, SiteSafe.TimeStamp))
+                if (SiteSafe.IsPhish(url, SiteSafe.TimeStamp))
                 {
                     XtraMessageBox.Show("该网站金山检测为非法钓鱼网站,请用企业用户添加使用", "提示", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     loading.HideLoading(ParentForm);
@@ -224,7 +192,7 @@ namespace BLL.Client
                     return;
                 }
 
-                if (!SiteSafe.IsSafe(thenUrl))
+                if (!SiteSafe.IsSafe(url))
                 {
                     XtraMessageBox.Show("该网站在百度安全检测中存在风险，请用企业用户添加使用", "提示", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     loading.HideLoading(ParentForm);
@@ -240,13 +208,13 @@ namespace BLL.Client
             loading.SetText("请求数据中...");
 
             var urls = new Urls();
-            string webTitle = UrlHelper.GetTitle(thenUrl);
+            string webTitle = UrlHelper.GetTitle(url);
             try
             {
                 // Each EditValue must hold a Guid string from the lookup's ID column; because of
                 // the validation above, none of the five is unselected here.
-                DataType.send_site.Get result = urls.AddSite((BaseConfig.UserInfo.Username),
-                                                             (BaseConfig.UserInfo.Password), tbxUrl.Text.Trim(),
+                DataType.send_site.Get result = urls.AddSite(BaseConfig.UserInfo.Username,
+                                                             BaseConfig.UserInfo.Password, tbxUrl.Text.Trim(),
                                                              tbxUrlName.Text.Trim(), webTitle,
                                                              new Guid(luBigType.EditValue.ToString()),
                                                              new Guid(luSmallType.EditValue.ToString()),
@@ -383,8 +351,8 @@ namespace BLL.Client
             DataType.send_bindurl.Get result;
             try
             {
-                result = urls.BindUrl((BaseConfig.UserInfo.Username),
-                                                            (BaseConfig.UserInfo.Password), new Guid(linkLabel4.Tag.ToString()), url, 
+                result = urls.BindUrl(BaseConfig.UserInfo.Username,
+                                                            BaseConfig.UserInfo.Password, new Guid(linkLabel4.Tag.ToString()), url, 
                 BaseConfig.UserInfo.SiteID);
             }
             catch (Exception ex)
@@ -513,7 +481,7 @@ namespace BLL.Client
             try
             {
                 var request = new HttpClient(httpUrl);
-                string content = request.GetString();
+                request.GetString();
             }
             catch (Exception e)
             {
