@@ -152,7 +152,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void J29_Login_OpensTheMainWindowWithThePanels_OrShowsTheError()
+        public void Login_OpensTheMainWindowWithThePanels_OrShowsTheError()
         {
             BaseConfigInfo config = Run(() => Program.Login("demo", "demo123"));
             Assert.Equal("demo", config.UserInfo.Username);
@@ -179,7 +179,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void J25_HomePanel()
+        public void HomePanel()
         {
             MainForm form = Open();
             ucIndex index = Run(() => Find<ucIndex>(form, "ucindex"));
@@ -234,7 +234,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void J26_AddSite_TipsAndReachability()
+        public void AddSite_TipsAndReachability()
         {
             MainForm form = Open();
             Run(() => form.OnlyShowPannel(ClientPannelName.网站管理, 1));
@@ -257,7 +257,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void J26_EditSite_LoadsAVerifiedSiteAndSavesItsName()
+        public void EditSite_LoadsAVerifiedSiteAndSavesItsName()
         {
             MainForm form = Open();
             ucSites sites = Run(() => Find<ucSites>(form));
@@ -280,7 +280,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void J26_AddSite_Step2_Back_Skip_Bind()
+        public void AddSite_Step2_Back_Skip_Bind()
         {
             MainForm form = Open();
             ucSites sites = Run(() => Find<ucSites>(form));
@@ -369,7 +369,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void J27_KeywordManager()
+        public void KeywordManager()
         {
             MainForm form = Open();
             Run(() => form.OnlyShowPannel(ClientPannelName.关键词管理, 0));
@@ -457,7 +457,7 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void J28_ReLogin_RefreshesScoreMoneyAndSites()
+        public void ReLogin_RefreshesScoreMoneyAndSites()
         {
             MainForm form = Open();
             ucSites sites = Run(() => Find<ucSites>(form));

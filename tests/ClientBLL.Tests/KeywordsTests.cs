@@ -10,7 +10,7 @@ using Xunit;
 namespace ClientBLL.Tests
 {
     /// <summary>
-    /// J12: Keywords against the central service of the stand-in stubs/WebStub (run.sh starts it;
+    /// Keywords against the central service of the stand-in stubs/WebStub (run.sh starts it;
     /// app.config points InterFace at it through the proxy). The seeded user kwtest owns
     /// www.example-shop.com; each test adds the keywords it changes, so reruns pass too.
     /// </summary>

@@ -4,7 +4,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// J4 GetClientIp: the IP-info page is reached through the stand-in stubs/WebStub (run.sh starts
+    /// GetClientIp: the IP-info page is reached through the stand-in stubs/WebStub (run.sh starts
     /// it on port 18080) as the proxy of app.config.
     /// </summary>
     public class ClientIpTests
